@@ -1,0 +1,199 @@
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using System.Drawing;
+using System.ComponentModel;
+using CaltaNiaUtility;
+namespace JalroNix
+{
+    /// <summary>
+    /// User control for encapsulating a multi line text box.
+    /// </summary>
+    [ToolboxBitmap(typeof(MemoEdit))]
+    public class LANRERIAMultiLineTextBox : MemoEdit, IFCAUserControl
+    {
+        Color m_DefaultBackColor = LANRERIAUserControlDefaultConstants.TEXT_TYPE_NO_FOCUS_BACK_COLOR;
+
+        #region Constructor
+        public LANRERIAMultiLineTextBox()
+        {
+            ConfigureComponent();
+        }
+        #endregion
+        
+
+        #region Private Methods
+        private void LANRERIAMultiLineTextBox_Enter(object sender, EventArgs e)
+        {
+            m_DefaultBackColor = this.BackColor;
+            this.BackColor = LANRERIAUserControlDefaultConstants.TEXT_TYPE_WITH_FOCUS_BACK_COLOR;
+            this.DeselectAll();
+        }
+
+        private void LANRERIAMultiLineTextBox_Leave(object sender, EventArgs e)
+        {
+            this.BackColor = m_DefaultBackColor;
+        }
+
+        /// <summary>
+        /// Configures the control
+        /// </summary>
+        private void ConfigureComponent()
+        {
+            this.DoubleBuffered = true;
+            this.MaxLength = 0;
+            this.IsNullAllow = true;
+            this.LANRERIAVisibility = true;
+            this.ControlLabel = null;
+            this.SupressSendTabKey = false;
+            this.ControlUniqueName = "";
+            this.DataType = LANRERIADataType.None;
+            this.Leave += new EventHandler(LANRERIAMultiLineTextBox_Leave);
+            this.Enter += new EventHandler(LANRERIAMultiLineTextBox_Enter);
+            this.ResetText();
+            Text = string.Empty;
+        }
+
+        /// <summary>
+        /// Releases all resources used by this <see cref="T:LANRERIAMultiLineTextBox"/>.
+        /// </summary>
+        /// <param name="disposing">true to release both managed and unmanaged resources; false to release only unmanaged resources.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.Leave -= new EventHandler(LANRERIAMultiLineTextBox_Leave);
+                this.Enter -= new EventHandler(LANRERIAMultiLineTextBox_Enter);
+            }
+
+            base.Dispose(disposing);
+        }
+        #endregion
+
+        #region Protected Methods
+        protected override System.Windows.Forms.Padding DefaultPadding
+        {
+            get { return new System.Windows.Forms.Padding(0); }
+        }
+
+        protected override System.Windows.Forms.Padding DefaultMargin
+        {
+            get { return new System.Windows.Forms.Padding(0); }
+        }
+        #endregion
+
+        #region Public Properties
+
+        #region Designer Properties
+
+        #region LANRERIAControl Type
+        private LANRERIALabel m_ControlLabel;
+
+        /// <summary>
+        /// flag to allow/disallow to put null value
+        /// </summary>
+        [DefaultValue(true)]
+        public bool IsNullAllow { get; set; }
+
+        /// <summary>
+        /// gets or sets the maximum length
+        /// </summary>
+        [DefaultValue(0)]
+        new public int MaxLength
+        {
+            get
+            {
+                return Properties.MaxLength;
+            }
+            set
+            {
+                Properties.MaxLength = value;
+            }
+        }
+        #endregion
+
+        #region Interface Properties
+        private bool m_LANRERIAVisibility = true;
+        /// <summary>
+        /// hides the control and label
+        /// </summary>
+        [Browsable(false), DefaultValue(true)]
+        public bool LANRERIAVisibility
+        {
+            get
+            {
+                return m_LANRERIAVisibility;
+            }
+            set
+            {
+                if (m_LANRERIAVisibility != value)
+                {
+                    this.Visible = value;
+                    m_LANRERIAVisibility = value;
+                }
+                if (m_ControlLabel != null)
+                {
+                    this.m_ControlLabel.LANRERIAVisibility = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Associated Label
+        /// </summary>
+        [Browsable(false), DefaultValue(null)]
+        public LANRERIALabel ControlLabel
+        {
+            get
+            {
+                return m_ControlLabel;
+            }
+            set
+            {
+                m_ControlLabel = value;
+                this.LANRERIAVisibility = this.LANRERIAVisibility;//just to rasie event
+            }
+        }
+
+        /// <summary>
+        /// Identifies whether we need to send tab or not.
+        /// </summary>
+        [Browsable(false), DefaultValue(false)]
+        public bool SupressSendTabKey { get; set; }
+
+        /// <summary>
+        /// AutoGenerated Unique Name
+        /// </summary>
+        [Browsable(false), DefaultValue("")]
+        public string ControlUniqueName { get; set; }
+
+        /// <summary>
+        /// Gets and sets the value of DataType of control.
+        /// </summary>
+        [Browsable(true), DefaultValue(LANRERIADataType.None)]
+        public LANRERIADataType DataType { get; set; }
+        #endregion
+
+        #region Override Base Control Method/Attributes
+
+
+        /// <summary>
+        /// we need to overide text property to aviod sql injection occur
+        /// </summary>
+        new public string Text
+        {
+            get
+            {
+                return base.Text.Replace("'", "''");
+            }
+            set
+            {
+                base.Text = value;
+            }
+        }
+
+        #endregion
+        #endregion
+        #endregion
+    }
+}
