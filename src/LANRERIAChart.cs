@@ -8,7 +8,6 @@ using System.ComponentModel;
 using SmartAssembly.Attributes;
 using DevExpress.XtraCharts;
 using System.ComponentModel.Design;
-using DevExpress.XtraCharts.Designer;
 using LANRERIASoftUtility;
 using System.Drawing.Imaging;
 using DevExpress.XtraCharts.Printing;

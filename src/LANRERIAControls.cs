@@ -8,18 +8,13 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views.Widget;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraLayout;
-using DevExpress.XtraTreeList.Menu;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraTab;
-using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraCharts;
 using DevExpress.XtraPivotGrid;
 

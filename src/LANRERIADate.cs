@@ -12,10 +12,8 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraPivotGrid;
 using LANRERIASoftUtility;
-using LANRERIASoftUtility.Constants;
 using LANRERIASoftUtility.Model;
 
 namespace JalroNix

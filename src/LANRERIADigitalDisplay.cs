@@ -1,9 +1,5 @@
 using System.ComponentModel;
-using DevExpress.XtraGauges.Core.Drawing;
-using DevExpress.XtraGauges.Core.Base;
-using DevExpress.XtraGauges.Core.Model;
 using DevExpress.XtraLayout;
-using DevExpress.XtraGauges.Core.Primitive;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Security.Permissions;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Security.Permissions;
 using DevExpress.Utils;
-using DevExpress.XtraBars.Helpers;
 using DevExpress.XtraEditors;
 using DevExpress.Skins;
 namespace JalroNix

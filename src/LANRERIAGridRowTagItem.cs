@@ -1,5 +1,5 @@
 using DevExpress.XtraGrid;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using System;
 using System.Collections.Generic;
 using System.Xml;

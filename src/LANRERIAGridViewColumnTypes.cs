@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraGrid.Columns;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using System.Windows.Forms;
 using System.Drawing;
 using DevExpress.XtraEditors.Repository;

@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -51,6 +51,7 @@ namespace JalroNix
                 btnLeft.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
                 btnRight.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
 
+                this.AllowDrop = true;
                 this.DragEnter += LANRERIAHorizontalScrollContainer_DragEnter;
                 this.DragDrop += LANRERIAHorizontalScrollContainer_DragDrop;
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 
 namespace JalroNix
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data;
 using DevExpress.XtraGrid.Columns;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using DevExpress.XtraEditors.Repository;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
@@ -705,7 +705,7 @@ namespace JalroNix
             }
             for (int rowHandle = 0; rowHandle < GridView.DataRowCount; rowHandle++)
             {
-                if (dataRow.Equals(GridView.GetRow(rowHandle)))
+                if (dataRow.Equals(GridView.GetDataRow(rowHandle)))
                 {
                     return rowHandle;
                 }

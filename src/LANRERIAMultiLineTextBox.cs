@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Drawing;
 using System.ComponentModel;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 namespace JalroNix
 {
     /// <summary>

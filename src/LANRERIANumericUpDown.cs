@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 
 namespace JalroNix {
 
@@ -74,7 +74,7 @@ namespace JalroNix {
        
         [Browsable(true),
          DefaultValue(LANRERIADataType.STRING)]
-        public CaltaNiaUtility.LANRERIADataType DataType { get; set; }
+        public LANRERIASoftUtility.LANRERIADataType DataType { get; set; }
 
         private void LANRERIANumericUpDown_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
             if (e.KeyCode == Keys.Return && !SupressSendTabKey) {

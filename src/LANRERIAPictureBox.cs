@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 
 namespace JalroNix {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using DevExpress.Utils;
 using SmartAssembly.Attributes;
 

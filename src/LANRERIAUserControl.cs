@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using System.ComponentModel;

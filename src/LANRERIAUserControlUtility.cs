@@ -7,15 +7,12 @@ namespace JalroNix
     using DevExpress.XtraGrid.Views.BandedGrid;
     using DevExpress.XtraGrid.Views.Card;
     using DevExpress.XtraGrid.Views.Grid;
-    using DevExpress.XtraGrid.Views.WinExplorer;
     using DevExpress.XtraLayout;
     using DevExpress.XtraPivotGrid;
     using DevExpress.XtraPrinting;
     using DevExpress.XtraTreeList;
-    using DevExpress.XtraVerticalGrid;
-    using DevExpress.XtraVerticalGrid.Events;
     using DevExpress.XtraWizard;
-    using CaltaNiaUtility;
+    using LANRERIASoftUtility;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -1,8 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using CaltaNiaUtility;
-using DevExpress.XtraSplashScreen;
+using LANRERIASoftUtility;
 using DevExpress.XtraEditors;
 
 namespace JalroNix

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CaltaNiaUtility;
+using LANRERIASoftUtility;
 using DevExpress.XtraEditors;
 using System.Drawing;
 

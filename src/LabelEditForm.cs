@@ -1,6 +1,6 @@
 namespace JalroNix
 {
-    using CaltaNiaUtility;
+    using LANRERIASoftUtility;
     using System;
     using System.ComponentModel;
     using System.Data;

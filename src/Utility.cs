@@ -40,6 +40,6 @@ namespace JalroNix
         LANRERIALabel ControlLabel { get; set; }
         bool SupressSendTabKey { get; set; }
         string ControlUniqueName { get; set; }
-        CaltaNiaUtility.LANRERIADataType DataType { get; set; }
+        LANRERIASoftUtility.LANRERIADataType DataType { get; set; }
     }
 }
