@@ -194,6 +194,10 @@ namespace DevExpress.XtraLayout
             }
             base.InsertItem(index, item);
             item.Parent = m_Group;
+            if (string.IsNullOrEmpty(item.Name) && m_Group.Owner != null)
+            {
+                item.Name = m_Group.Owner.NewItemName();
+            }
             LayoutControlItem controlItem = item as LayoutControlItem;
             if (controlItem != null && controlItem.Control != null)
             {
@@ -385,6 +389,7 @@ namespace DevExpress.XtraLayout
         private const string ROOT_NAME = "Root";
         private readonly LayoutControlImplementor m_Implementor;
         private readonly LayoutControlGroup m_Root;
+        private int m_ItemCount;
 
         public LayoutControl()
             : this(false, true)
@@ -408,6 +413,12 @@ namespace DevExpress.XtraLayout
         public LayoutControlGroup Root
         {
             get { return m_Root; }
+        }
+
+        /// <summary>A name for an item added without one, as the layout stores items by name.</summary>
+        internal string NewItemName()
+        {
+            return "layoutItem" + (++m_ItemCount);
         }
 
         public virtual BaseLayoutItem CreateLayoutItem(LayoutGroup parent)
