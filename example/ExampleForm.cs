@@ -279,8 +279,9 @@ namespace JalroNix.Example
             LANRERIAMultiColumnCombo.FillCombobox(typeof(ItemKind), kindColumn);
             view.Columns["Kind"].ColumnEdit = kindColumn;
             LANRERIAGridViewLabelWithButtonColumn actionColumn = new LANRERIAGridViewLabelWithButtonColumn();
-            actionColumn.ColumnDetail = new LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail();
-            actionColumn.ColumnDetail.ButtonCaption = "Go";
+            LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail actionDetail = new LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail();
+            actionDetail.ButtonCaption = "Go";
+            actionColumn.ColumnDetail = actionDetail;
             view.Columns["Action"].ColumnEdit = actionColumn;
             LANRERIAGridViewPopupContainerColumn pickColumn = new LANRERIAGridViewPopupContainerColumn();
             pickColumn.ColumnDetail = new LANRERIAGridViewPopupContainerColumn.PopupContainerColumnDetail();

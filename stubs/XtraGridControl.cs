@@ -230,7 +230,7 @@ namespace DevExpress.XtraGrid
                         m_ViewCollection.Add(value);
                     }
                     value.GridControl = this;
-                    BindMainView();
+                    BindMainView(true);
                 }
                 Invalidate();
             }
@@ -256,10 +256,11 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        private void BindMainView()
+        /// <summary>Binds the main view to the grid's rows; a view made the main view keeps its own rows when the grid has none.</summary>
+        private void BindMainView(bool keepViewRows = false)
         {
             ColumnView view = m_MainView as ColumnView;
-            if (view != null && (m_DataSource != null || view.DataController.List != null))
+            if (view != null && !(keepViewRows && m_DataSource == null))
             {
                 view.SetListSource(m_DataSource, m_DataMember);
             }

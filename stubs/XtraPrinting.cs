@@ -23,6 +23,8 @@ using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("JalroNix.Tests")]
+
 namespace DevExpress.XtraPrinting
 {
     public enum TextExportMode
