@@ -593,10 +593,10 @@ namespace JalroNix
                                     switch (m_BalanceDisplayType)
                                     {
                                         case LANRERIABalanceFigure.SignedWithNegativeFiguresWithinBrackets:
-                                            info.CurrencyNegativePattern = 1;
+                                            info.CurrencyNegativePattern = 0;
                                             break;
                                         case LANRERIABalanceFigure.SignedWithNegativeFiguresHavingMinusSign:
-                                            info.CurrencyNegativePattern = 0;
+                                            info.CurrencyNegativePattern = 1;
                                             break;
                                         case LANRERIABalanceFigure.RelativeToType:
                                             info.CurrencyNegativePattern = 3;

@@ -379,7 +379,7 @@ namespace DevExpress.XtraGrid
 
         #region Painting and mouse
 
-        private Rectangle ViewBounds
+        internal Rectangle ViewBounds
         {
             get
             {

@@ -413,11 +413,18 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
         {
             GridViewInfo viewInfo = View.CalcViewInfo(bounds);
             GridViewDrawArgs e = new GridViewDrawArgs(cache, viewInfo);
-            e.Graphics.FillRectangle(SystemBrushes.Window, bounds);
-            DrawBands(e);
-            DrawColumnHeaders(e);
-            DrawRows(e);
-            DrawFooter(e);
+            try
+            {
+                e.Graphics.FillRectangle(SystemBrushes.Window, bounds);
+                DrawBands(e);
+                DrawColumnHeaders(e);
+                DrawRows(e);
+                DrawFooter(e);
+            }
+            finally
+            {
+                View.ReleaseViewInfo();
+            }
         }
 
         internal virtual void DrawBands(GridViewDrawArgs e)

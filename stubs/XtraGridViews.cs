@@ -1204,22 +1204,29 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private GridViewInfo m_ViewInfo;
 
-        /// <summary>The layout of the view as last drawn, or as it would be drawn in its grid.</summary>
+        /// <summary>The layout being drawn, or the layout of the view now in its grid.</summary>
         public override BaseViewInfo GetViewInfo()
         {
-            if (m_ViewInfo == null)
+            if (m_ViewInfo != null)
             {
-                m_ViewInfo = new GridViewInfo(this);
-                m_ViewInfo.Calc(GridControl != null ? GridControl.ClientRectangle : new Rectangle(0, 0, 800, 600));
+                return m_ViewInfo;
             }
-            return m_ViewInfo;
+            GridViewInfo info = new GridViewInfo(this);
+            info.Calc(GridControl != null && !GridControl.ClientRectangle.IsEmpty ? GridControl.ViewBounds : new Rectangle(0, 0, 800, 600));
+            return info;
         }
 
+        /// <summary>Lays the view out in its bounds; the layout stays valid while the view is drawn.</summary>
         internal GridViewInfo CalcViewInfo(Rectangle bounds)
         {
             m_ViewInfo = new GridViewInfo(this);
             m_ViewInfo.Calc(bounds);
             return m_ViewInfo;
+        }
+
+        internal void ReleaseViewInfo()
+        {
+            m_ViewInfo = null;
         }
 
         protected override BaseViewPrintInfo CreatePrintInfoInstance(PrintInfoArgs args)
