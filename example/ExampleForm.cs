@@ -362,6 +362,7 @@ namespace JalroNix.Example
             m_Report.GenerateReportLANRERIA(LANRERIAMenuMaster.ApplicationMenu, LANRERIADataReportViewClientType.GridView, CreateSales(),
                 CreateSalesConfiguration(), LANRERIABalanceFigure.RelativeToType, "dd/MM/yyyy", "HH:mm", layout, null);
             m_Report.GridView.Columns["AmountActual"].UnboundExpression = "[Amount]";
+            m_Report.ResetGroupAndSortColumnForRunningBalance();
         }
 
         private LANRERIATabItem CreateReportPage()

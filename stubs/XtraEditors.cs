@@ -56,6 +56,19 @@ namespace DevExpress.XtraEditors
 
     public class XtraForm : Form
     {
+        /// <summary>
+        /// Windows Forms ends the modal loop of a dialog that is hidden; Mono leaves the other windows disabled,
+        /// so hiding a modal form ends its dialog here.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (!value && Modal && DialogResult == DialogResult.None)
+            {
+                DialogResult = DialogResult.Cancel;
+                return;
+            }
+            base.SetVisibleCore(value);
+        }
     }
 
     public class XtraUserControl : UserControl
