@@ -442,14 +442,15 @@ namespace JalroNix.Example
             LANRERIATabItem page = NewPage("pageContainers", "Containers");
             LANRERIAHorizontalScrollContainer widgetBar = new LANRERIAHorizontalScrollContainer();
             widgetBar.Dock = DockStyle.Top;
+            List<ExampleWidget> widgets = new List<ExampleWidget>();
             for (int i = 0; i < 3; i++)
             {
                 ExampleWidget widget = new ExampleWidget();
                 widget.WidgetText = "Widget" + (i + 1);
                 widget.WidgetType = i == 0 ? LANRERIAWidget.LANRERIAWidgetType.Chart : LANRERIAWidget.LANRERIAWidgetType.KPI;
                 widget.Report = ShowStatus;
-                widget.GetControlIcon().ContextMenuStrip = widget.ContextMenuStrip;
                 widgetBar.AddControl(widget);
+                widgets.Add(widget);
             }
 
             LANRERIALayoutControl layout = new LANRERIALayoutControl();
@@ -493,6 +494,9 @@ namespace JalroNix.Example
             FlowLayoutPanel flow = new FlowLayoutPanel();
             flow.Dock = DockStyle.Fill;
             flow.Controls.AddRange(new Control[] { layout, groupBox, panel, scroll, wizard });
+            LANRERIAButton btnWidgetMenu = null;
+            btnWidgetMenu = NewButton("Widget1 menu", delegate { widgets[0].ContextMenuStrip.Show(btnWidgetMenu, new Point(0, btnWidgetMenu.Height)); });
+            flow.Controls.Add(btnWidgetMenu);
             flow.Controls.Add(NewButton("Hide Code item", delegate { codeItem.LANRERIAVisibility = !codeItem.LANRERIAVisibility; }));
             flow.Controls.Add(NewButton("Hide Chart tab", delegate { tabMain.HideTabPage("pageChart"); }));
             flow.Controls.Add(NewButton("Show Chart tab", delegate { tabMain.ShowHiddenTabPage("pageChart"); }));

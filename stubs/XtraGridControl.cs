@@ -587,8 +587,13 @@ namespace DevExpress.XtraEditors
         public GridLookUpEdit()
         {
             m_DropDownButton = new Button();
-            m_DropDownButton.Text = "\u25BE";
             m_DropDownButton.Width = 18;
+            m_DropDownButton.Paint += delegate(object sender, PaintEventArgs e)
+            {
+                int x = m_DropDownButton.Width / 2 - 3;
+                int y = m_DropDownButton.Height / 2 - 1;
+                e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+            };
             m_DropDownButton.Dock = DockStyle.Right;
             m_DropDownButton.TabStop = false;
             m_DropDownButton.Cursor = Cursors.Default;
