@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -285,7 +286,11 @@ namespace DevExpress.Data
             DataRowView rowView = row as DataRowView;
             if (rowView != null)
             {
-                rowView.Row[column.FieldName] = value ?? DBNull.Value;
+                object converted;
+                if (TryConvert(value, rowView.Row.Table.Columns[column.FieldName].DataType, out converted))
+                {
+                    rowView.Row[column.FieldName] = converted;
+                }
                 return;
             }
             PropertyDescriptor property = TypeDescriptor.GetProperties(row).Find(column.FieldName, true);
@@ -293,6 +298,39 @@ namespace DevExpress.Data
             {
                 property.SetValue(row, value);
                 Invalidate();
+            }
+        }
+
+        /// <summary>Reads an edited text as the type of a field: numbers with their group separators, dates in the culture.</summary>
+        private static bool TryConvert(object value, Type type, out object converted)
+        {
+            converted = value ?? DBNull.Value;
+            string text = value as string;
+            if (text == null || type == typeof(string) || type == typeof(object))
+            {
+                return true;
+            }
+            if (text.Trim().Length == 0)
+            {
+                converted = DBNull.Value;
+                return true;
+            }
+            try
+            {
+                TypeCode code = Type.GetTypeCode(type);
+                if (code >= TypeCode.SByte && code <= TypeCode.Decimal)
+                {
+                    converted = Convert.ChangeType(decimal.Parse(text, NumberStyles.Any, CultureInfo.CurrentCulture), type, CultureInfo.InvariantCulture);
+                }
+                else
+                {
+                    converted = TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.CurrentCulture, text);
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
             }
         }
 

@@ -211,9 +211,9 @@ namespace JalroNix.Tests
             view.ShowEditor();
             Assert.IsType<LANRERIAGridViewCalcEdit>(view.ActiveEditor);
             Assert.Equal("12.5", view.ActiveEditor.Text);
-            view.ActiveEditor.Text = "20";
+            view.ActiveEditor.Text = "1,020.5";
             view.CloseEditor();
-            Assert.Equal(20.0, view.GetRowCellValue(0, "Amount"));
+            Assert.Equal(1020.5, view.GetRowCellValue(0, "Amount"));
             view.SelectCell(0, view.Columns["Item"]);
             view.ShowEditor();
             Assert.IsType<LANRERIAGridViewGridLookUpEdit>(view.ActiveEditor);
