@@ -71,8 +71,6 @@ namespace DevExpress.Utils
     {
         public bool UseTextOptions { get; set; }
         public bool UseBackColor { get; set; }
-        public bool UseForeColor { get; set; }
-        public bool UseFont { get; set; }
     }
 
     /// <summary>The look of an element: colours, font and text options.</summary>

@@ -81,31 +81,9 @@ namespace DevExpress.XtraTab
             m_TabControl.UpdateVisiblePages();
         }
 
-        public void AddRange(XtraTabPage[] pages)
-        {
-            foreach (XtraTabPage page in pages)
-            {
-                Add(page);
-            }
-        }
-
-        public void Remove(XtraTabPage page)
-        {
-            if (m_Pages.Remove(page))
-            {
-                page.TabControl = null;
-                m_TabControl.UpdateVisiblePages();
-            }
-        }
-
         public bool Contains(XtraTabPage page)
         {
             return m_Pages.Contains(page);
-        }
-
-        public int IndexOf(XtraTabPage page)
-        {
-            return m_Pages.IndexOf(page);
         }
 
         public IEnumerator GetEnumerator()

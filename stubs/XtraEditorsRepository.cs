@@ -121,11 +121,6 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A button of a button editor.</summary>
     public class EditorButton
     {
-        public EditorButton()
-            : this(ButtonPredefines.Ellipsis)
-        {
-        }
-
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
@@ -670,7 +665,6 @@ namespace DevExpress.XtraEditors.Repository
         {
             View = new DevExpress.XtraGrid.Views.Grid.GridView();
             DisplayMember = string.Empty;
-            ValueMember = string.Empty;
         }
 
         public DevExpress.XtraGrid.Views.Grid.GridView View { get; private set; }
@@ -688,8 +682,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public string DisplayMember { get; set; }
 
-        public string ValueMember { get; set; }
-
         public bool ImmediatePopup { get; set; }
 
         public override string EditorTypeName
@@ -705,7 +697,6 @@ namespace DevExpress.XtraEditors.Repository
             {
                 DataSource = lookUpItem.DataSource;
                 DisplayMember = lookUpItem.DisplayMember;
-                ValueMember = lookUpItem.ValueMember;
             }
         }
     }

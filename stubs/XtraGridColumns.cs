@@ -458,11 +458,6 @@ namespace DevExpress.XtraGrid.Columns
             return this.FirstOrDefault(c => c.Name == columnName);
         }
 
-        public GridColumn ColumnByFieldName(string fieldName)
-        {
-            return this[fieldName];
-        }
-
         /// <summary>Adds a hidden column for a field.</summary>
         public GridColumn AddField(string fieldName)
         {
@@ -470,13 +465,6 @@ namespace DevExpress.XtraGrid.Columns
             column.FieldName = fieldName;
             column.Name = "col" + fieldName;
             Add(column);
-            return column;
-        }
-
-        public GridColumn AddVisible(string fieldName)
-        {
-            GridColumn column = AddField(fieldName);
-            column.Visible = true;
             return column;
         }
 

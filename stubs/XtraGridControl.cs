@@ -611,11 +611,6 @@ namespace DevExpress.XtraEditors
             get { return "GridLookUpEdit"; }
         }
 
-        public bool IsPopupOpen
-        {
-            get { return m_Popup != null && m_Popup.Visible; }
-        }
-
         protected override RepositoryItemTextEdit CreateRepositoryItem()
         {
             return new RepositoryItemGridLookUpEdit();

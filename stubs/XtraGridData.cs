@@ -73,16 +73,6 @@ namespace DevExpress.Data
         public int GroupRowHandle { get; private set; }
 
         public int GroupLevel { get; private set; }
-
-        public bool IsGroupSummary
-        {
-            get { return GroupRowHandle < 0; }
-        }
-
-        public bool IsTotalSummary
-        {
-            get { return !IsGroupSummary; }
-        }
     }
 
     public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);

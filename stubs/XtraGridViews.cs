@@ -52,11 +52,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int ListSourceRowIndex { get; private set; }
 
         public int GroupRowHandle { get; private set; }
-
-        public bool IsForGroupRow
-        {
-            get { return GroupRowHandle < 0; }
-        }
     }
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
@@ -417,11 +412,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle)
         {
             return DataController.GetVisibleIndex(rowHandle);
-        }
-
-        public int GetDataSourceRowIndex(int rowHandle)
-        {
-            return DataController.GetListSourceRowIndex(rowHandle);
         }
 
         /// <summary>The row object of the list, a DataRowView for a DataTable.</summary>
