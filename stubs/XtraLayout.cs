@@ -382,7 +382,7 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    /// <summary>Arranges controls: each item shows its caption and its control, groups one under the other.</summary>
+    /// <summary>Arranges controls: each item shows its caption and its control within its padding, groups one under the other.</summary>
     public class LayoutControl : ContainerControl, ILayoutControlOwner, ISupportInitialize
     {
         private const int TEXT_WIDTH = 100;
@@ -606,8 +606,10 @@ namespace DevExpress.XtraLayout
                         item.TextBounds = new Rectangle(x, y, width, Font.Height + 4);
                         y += Font.Height + 6;
                     }
-                    int indent = childGroup.GroupBordersVisible ? 8 : 0;
-                    ArrangeGroup(childGroup, x + indent, ref y, width - 2 * indent, itemVisible);
+                    Padding groupPadding = childGroup.Padding;
+                    y += groupPadding.Top;
+                    ArrangeGroup(childGroup, x + groupPadding.Left, ref y, width - groupPadding.Left - groupPadding.Right, itemVisible);
+                    y += groupPadding.Bottom;
                     continue;
                 }
                 LayoutControlItem controlItem = item as LayoutControlItem;
@@ -621,10 +623,13 @@ namespace DevExpress.XtraLayout
                     item.TextBounds = Rectangle.Empty;
                     continue;
                 }
+                Padding padding = item.Padding;
                 int textWidth = string.IsNullOrEmpty(item.Text) ? 0 : TEXT_WIDTH;
-                item.TextBounds = new Rectangle(x, y, textWidth, controlItem.Control.Height);
-                controlItem.Control.Bounds = new Rectangle(x + textWidth, y, Math.Max(width - textWidth, 10), controlItem.Control.Height);
-                y += controlItem.Control.Height + 4;
+                int left = x + padding.Left;
+                item.TextBounds = new Rectangle(left, y + padding.Top, textWidth, controlItem.Control.Height);
+                controlItem.Control.Bounds = new Rectangle(left + textWidth, y + padding.Top,
+                    Math.Max(width - padding.Left - padding.Right - textWidth, 10), controlItem.Control.Height);
+                y += controlItem.Control.Height + padding.Top + padding.Bottom;
             }
         }
 
