@@ -289,6 +289,27 @@ namespace JalroNix.Example
             view.Columns["Memo"].ColumnEdit = new LANRERIAGridViewMemoBoxColumn();
             view.Columns["Photo"].ColumnEdit = new LANRERIAGridViewImageColumn();
 
+            LANRERIAButton btnTags = NewButton("Row tags to XML and back", delegate
+            {
+                Dictionary<Guid, LANRERIAGridRowTagItem> tags = new Dictionary<Guid, LANRERIAGridRowTagItem>();
+                foreach (LANRERIAGridRowTagItem tag in cmbItems.RowTags.Values)
+                {
+                    tags.Add(Guid.NewGuid(), tag);
+                }
+                System.Text.StringBuilder xml = new System.Text.StringBuilder();
+                using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(xml))
+                {
+                    writer.WriteStartElement("Grid");
+                    LANRERIAGridRowTagItem.SerializeGridRowTags(writer, tags);
+                    writer.WriteEndElement();
+                }
+                System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+                document.LoadXml(xml.ToString());
+                Dictionary<Guid, LANRERIAGridRowTagItem> read = new Dictionary<Guid, LANRERIAGridRowTagItem>();
+                LANRERIAGridRowTagItem.DeSerializeGridRowTags(document.DocumentElement, read);
+                ShowStatus("Row tags read back: " + read.Count);
+            });
+            btnTags.Dock = DockStyle.Top;
             LANRERIAButton btnExport = NewButton("Export orders...", delegate
             {
                 ShowStatus("Exported: " + LANRERIAUserControlUtility.ExportToFile(gridOrders, LANRERIAGridContextMenu.ExportToExcel));
@@ -296,6 +317,7 @@ namespace JalroNix.Example
             btnExport.Dock = DockStyle.Top;
             page.Controls.Add(gridOrders);
             page.Controls.Add(btnExport);
+            page.Controls.Add(btnTags);
             page.Controls.Add(lblTotal);
             page.Controls.Add(cmbItems);
             return page;
@@ -493,7 +515,24 @@ namespace JalroNix.Example
 
             FlowLayoutPanel flow = new FlowLayoutPanel();
             flow.Dock = DockStyle.Fill;
-            flow.Controls.AddRange(new Control[] { layout, groupBox, panel, scroll, wizard });
+            LANRERIAReportTreeView tree = LANRERIAUserControlUtility.CreateTreeviewObjectForReport();
+            tree.Dock = DockStyle.None;
+            tree.Size = new Size(200, 110);
+            tree.Nodes.Add("North").Nodes.Add("Alba");
+            tree.ExpandAll();
+            flow.Controls.AddRange(new Control[] { layout, groupBox, panel, scroll, wizard, tree });
+            flow.Controls.Add(NewButton("Export tree...", delegate
+            {
+                ShowStatus("Exported: " + LANRERIAUserControlUtility.ExportToFile(tree, LANRERIAGridContextMenu.ExportToCSV));
+            }));
+            flow.Controls.Add(NewButton("Save and restore layout", delegate
+            {
+                MemoryStream stream = new MemoryStream();
+                layout.SaveLayoutToStream(stream);
+                stream.Position = 0;
+                layout.RestoreLayoutFromStream(stream);
+                ShowStatus("Restored layout items: " + string.Join(", ", new List<BaseLayoutItem>(layout.Root.Items).ConvertAll(i => i.GetType().Name)));
+            }));
             LANRERIAButton btnWidgetMenu = null;
             btnWidgetMenu = NewButton("Widget1 menu", delegate { widgets[0].ContextMenuStrip.Show(btnWidgetMenu, new Point(0, btnWidgetMenu.Height)); });
             flow.Controls.Add(btnWidgetMenu);

@@ -173,11 +173,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
     public class GridViewRects
     {
-        public Rectangle Bounds { get; internal set; }
-
         public Rectangle BandPanel { get; internal set; }
-
-        public Rectangle ColumnPanel { get; internal set; }
 
         public Rectangle Rows { get; internal set; }
 
@@ -231,7 +227,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             MinRowHeight = font.Height + 6;
             RowHeight = m_View.RowHeight > 0 ? m_View.RowHeight : MinRowHeight;
             LevelIndent = m_View.LevelIndent >= 0 ? m_View.LevelIndent : 16;
-            ViewRects.Bounds = bounds;
             List<GridColumn> columns = m_View.VisibleColumns;
             int groupCount = m_View.GroupedColumns.Count;
             int left = bounds.Left + groupCount * LevelIndent;
@@ -249,7 +244,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             }
             int headerHeight = m_View.ColumnPanelRowHeight > 0 ? m_View.ColumnPanelRowHeight :
                 LineCount(columns.Select(c => c.GetCaption())) * (font.Height + 3) + 6;
-            ViewRects.ColumnPanel = new Rectangle(bounds.Left, y, bounds.Width, headerHeight);
             int x = left;
             foreach (GridColumn column in columns)
             {
