@@ -156,6 +156,7 @@ namespace JalroNix.Example
             AddEntry(table, 7, 0, "Language", cmbLanguage);
             AddEntry(table, 8, 0, "Spare", txtSpare);
             table.RowCount = 9;
+            txtFormula.SetListViewParent(page);
 
             LANRERIASplitButton btnSplit = new LANRERIASplitButton();
             btnSplit.Text = "Print";

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -349,9 +350,29 @@ namespace DevExpress.XtraCharts
             get { return m_DataSource; }
             set
             {
+                if (BindingListOf(m_DataSource) != null)
+                {
+                    BindingListOf(m_DataSource).ListChanged -= DataSource_ListChanged;
+                }
                 m_DataSource = value;
+                if (BindingListOf(value) != null)
+                {
+                    BindingListOf(value).ListChanged += DataSource_ListChanged;
+                }
                 OnBoundDataChanged();
             }
+        }
+
+        /// <summary>The list of a source that reports its changes (a DataTable's view), or null.</summary>
+        private static IBindingList BindingListOf(object source)
+        {
+            IListSource listSource = source as IListSource;
+            return (listSource != null ? listSource.GetList() : source) as IBindingList;
+        }
+
+        private void DataSource_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            OnBoundDataChanged();
         }
 
         internal void OnSeriesChanged(Series series)

@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Text;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
@@ -356,6 +357,19 @@ namespace DevExpress.XtraEditors
                 if (m_MaskProvider == null || m_MaskProvider.Mask != mask.EditMask || m_MaskProvider.PromptChar != mask.PlaceHolder)
                 {
                     string oldText = base.Text;
+                    if (m_MaskProvider != null)
+                    {
+                        // Only the typed characters carry over, not the old mask's separators and place holders
+                        StringBuilder typed = new StringBuilder();
+                        for (int i = 0; i < oldText.Length && i < m_MaskTemplate.Length; i++)
+                        {
+                            if (m_MaskProvider.IsEditPosition(i) && oldText[i] != m_MaskProvider.PromptChar)
+                            {
+                                typed.Append(oldText[i]);
+                            }
+                        }
+                        oldText = typed.ToString();
+                    }
                     m_MaskProvider = new MaskedTextProvider(mask.EditMask, CultureInfo.InvariantCulture);
                     m_MaskProvider.PromptChar = mask.PlaceHolder;
                     m_MaskTemplate = m_MaskProvider.ToString(true, true);

@@ -97,8 +97,14 @@ namespace JalroNix.Tests
             Assert.Empty(diagram.Panes);
             Assert.Empty(diagram.SecondaryAxesY);
             diagram.AxisY.AutoScaleBreaks.Enabled = false;
-            chart.DataSource = Sales();
+            DataTable sales = Sales();
+            chart.DataSource = sales;
             Assert.True(diagram.AxisY.AutoScaleBreaks.Enabled);
+            chart.AddSeries("Total", "Region", "Amount", LANRERIASummaryType.Total, ViewType.Bar);
+            diagram.AxisY.AutoScaleBreaks.Enabled = false;
+            sales.Rows.Add("South", new DateTime(2026, 11, 9), 900.0);
+            Assert.True(diagram.AxisY.AutoScaleBreaks.Enabled);
+            Assert.Equal(new[] { 800.0, 1000.0 }, Values(chart.Series[0]));
         }
 
         [Fact]

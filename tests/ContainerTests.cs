@@ -62,20 +62,20 @@ namespace JalroNix.Tests
             LANRERIAForm owner = Ui.Show(baseButton) as LANRERIAForm;
             Detail detail = new Detail();
             Point below = baseButton.PointToScreen(new Point(0, baseButton.Height));
-            Ui.WithModal(() => detail.ShowAsDialog(baseButton, owner, owner), dialog =>
-            {
-                Assert.Same(detail.DialogForm, dialog);
-                Assert.Equal(FormBorderStyle.None, dialog.FormBorderStyle);
-                Assert.Equal(below, dialog.Location);
-                Ui.Raise(dialog, "OnKeyPress", new KeyPressEventArgs((char)27));
-            });
-            Assert.False(detail.DialogForm.Visible);
             Ui.WithModal(() => detail.ShowAsDialog(null, owner, owner), dialog =>
             {
                 detail.ActiveControl = detail.Last;
                 Ui.KeyDown(dialog, Keys.Enter);
                 Assert.True(detail.Last.SupressSendTabKey);
                 Assert.True(Ui.KeyDown(detail.Last, Keys.Enter).Handled);
+            });
+            Assert.False(detail.DialogForm.Visible);
+            Ui.WithModal(() => detail.ShowAsDialog(baseButton, owner, owner), dialog =>
+            {
+                Assert.Same(detail.DialogForm, dialog);
+                Assert.Equal(FormBorderStyle.None, dialog.FormBorderStyle);
+                Assert.Equal(below, dialog.Location);
+                Ui.Raise(dialog, "OnKeyPress", new KeyPressEventArgs((char)27));
             });
             Assert.False(detail.DialogForm.Visible);
             owner.DisposeAssociatedDialogForms();

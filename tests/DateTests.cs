@@ -52,6 +52,8 @@ namespace JalroNix.Tests
             DateTime value = new DateTime(2026, 11, 5, 14, 30, 0);
             date.MaskSeperator = LANRERIADateMaskSeperator.SlashMask;
             date.DateMaskType = LANRERIADateTimeType.MMddyyyy;
+            Assert.Equal("__/__/____", ((TextBox)date).Text);
+            Assert.True(date.IsEmptyDate);
             date.Date = value;
             Assert.Equal("11/05/2026", ((TextBox)date).Text);
             Assert.Equal(value.Date, date.Date);

@@ -69,13 +69,14 @@ namespace JalroNix.Tests
             LANRERIATextCal box = FormulaBox();
             Panel panel = new Panel();
             panel.Size = new System.Drawing.Size(300, 200);
+            box.Left = 100;
             panel.Controls.Add(box);
             Form form = Ui.Show(panel);
             ListView list = box.Parent.Controls.OfType<ListView>().Single();
             Ui.Raise(box, "OnEnter");
             Assert.True(list.Visible);
             Assert.Equal(3, list.Items.Count);
-            Assert.Equal(box.Bottom, list.Top);
+            Assert.Equal(new System.Drawing.Point(box.Left, box.Bottom), list.Location);
             Ui.Raise(box, "OnLostFocus");
             Assert.False(list.Visible);
             form.Dispose();

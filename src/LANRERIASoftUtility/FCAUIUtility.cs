@@ -51,10 +51,11 @@ namespace LANRERIASoftUtility
         /// <param name="parentControl">The control the detail must stay inside</param>
         /// <param name="isChildOfParent">True when the detail is a child of the parent and placed in its client
         /// coordinates; false when it is a form placed on the screen</param>
-        /// <param name="detailLeftMissing">How far the detail starts left of the base control</param>
+        /// <param name="minimumHeight">The least height the detail is shown with; the detail starts at the left edge of
+        /// the base control whatever it is</param>
         /// <param name="keepInScreen">True to keep the detail inside the screen rather than inside the parent</param>
         public static void SetPositionForDetailControl(Control baseControl, Control detailControl, Control parentControl,
-            bool isChildOfParent, int detailLeftMissing, bool keepInScreen)
+            bool isChildOfParent, int minimumHeight, bool keepInScreen)
         {
             if (baseControl == null || detailControl == null)
             {
@@ -81,7 +82,7 @@ namespace LANRERIASoftUtility
                     area = parentControl.RectangleToScreen(parentControl.ClientRectangle);
                 }
             }
-            int x = baseBounds.Left - detailLeftMissing;
+            int x = baseBounds.Left;
             if (x + detailControl.Width > area.Right)
             {
                 x = area.Right - detailControl.Width;
@@ -94,6 +95,10 @@ namespace LANRERIASoftUtility
             if (y + detailControl.Height > area.Bottom && baseBounds.Top - detailControl.Height >= area.Top)
             {
                 y = baseBounds.Top - detailControl.Height;
+            }
+            if (detailControl is Form detailForm && !isChildOfParent)
+            {
+                detailForm.StartPosition = FormStartPosition.Manual;
             }
             detailControl.Location = new Point(x, y);
             if (isChildOfParent)
