@@ -59,13 +59,10 @@ namespace JalroNix
             {
                 return;
             }
-            foreach (GridColumn col in view.Columns)
+            foreach (GridColumn col in view.VisibleColumns)
             {
-                if (col.Visible)
-                {
-                    m_Columns.Add(col);
-                    cmbColumn.Properties.Items.Add(col.GetCaption().Replace("\n", " "));
-                }
+                m_Columns.Add(col);
+                cmbColumn.Properties.Items.Add(col.GetCaption().Replace("\n", " "));
             }
             foreach (string condition in Enum.GetNames(typeof(FormatConditionEnum)))
             {

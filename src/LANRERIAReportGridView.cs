@@ -581,13 +581,13 @@ namespace JalroNix
                                 }
                                 LANRERIACurrencyFormatInfo tempCurrencyInfo =
                                     LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.BaseCurrencyISID];
+                                NumberFormatInfo info = (NumberFormatInfo)tempCurrencyInfo.CurrencyFormatInfo.Clone();
                                 if (tempConfig.DataType == LANRERIADataReportColumnDataType.AmountFC)
                                 {
-                                    tempCurrencyInfo.CurrencyFormatInfo.CurrencySymbol = "";
+                                    info.CurrencySymbol = "";
                                 }
                                 tempColumn.DisplayFormat.FormatType = FormatType.Custom;
                                 tempColumn.DisplayFormat.FormatString = "C";
-                                NumberFormatInfo info = (NumberFormatInfo)tempCurrencyInfo.CurrencyFormatInfo.Clone();
                                 if (ssr)
                                 {
                                     switch (m_BalanceDisplayType)

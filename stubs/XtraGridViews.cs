@@ -666,6 +666,92 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         #endregion
+
+        #region Layout
+
+        /// <summary>Writes the columns (visibility, order, width, sort, group, band) and bands as XML.</summary>
+        public override void SaveLayoutToStream(Stream stream)
+        {
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.CloseOutput = false;
+            using (XmlWriter writer = XmlWriter.Create(stream, settings))
+            {
+                writer.WriteStartElement("View");
+                BandedGridView bandedView = this as BandedGridView;
+                if (bandedView != null)
+                {
+                    foreach (GridBand band in bandedView.Bands)
+                    {
+                        writer.WriteStartElement("Band");
+                        writer.WriteAttributeString("Name", band.Name);
+                        writer.WriteAttributeString("Caption", band.Caption);
+                        writer.WriteEndElement();
+                    }
+                }
+                List<GridColumn> visible = VisibleColumns;
+                foreach (GridColumn column in Columns)
+                {
+                    writer.WriteStartElement("Column");
+                    writer.WriteAttributeString("Name", column.Name);
+                    writer.WriteAttributeString("Visible", column.Visible.ToString());
+                    writer.WriteAttributeString("VisibleIndex", visible.IndexOf(column).ToString());
+                    writer.WriteAttributeString("Width", column.Width.ToString());
+                    writer.WriteAttributeString("SortOrder", column.SortOrder.ToString());
+                    writer.WriteAttributeString("SortIndex", column.SortIndex.ToString());
+                    writer.WriteAttributeString("GroupIndex", column.GroupIndex.ToString());
+                    BandedGridColumn bandedColumn = column as BandedGridColumn;
+                    if (bandedColumn != null && bandedColumn.OwnerBand != null)
+                    {
+                        writer.WriteAttributeString("Band", bandedColumn.OwnerBand.Name);
+                    }
+                    writer.WriteEndElement();
+                }
+                writer.WriteEndElement();
+            }
+        }
+
+        /// <summary>Restores the columns of a saved layout by name; the view's other columns stay.</summary>
+        public override void RestoreLayoutFromStream(Stream stream, OptionsLayoutBase options)
+        {
+            XmlDocument document = new XmlDocument();
+            document.Load(stream);
+            BeginDataUpdate();
+            BandedGridView bandedView = this as BandedGridView;
+            if (bandedView != null)
+            {
+                foreach (XmlElement element in document.DocumentElement.GetElementsByTagName("Band"))
+                {
+                    GridBand band = bandedView.Bands[element.GetAttribute("Name")] ?? bandedView.Bands.AddBand(element.GetAttribute("Caption"));
+                    band.Name = element.GetAttribute("Name");
+                }
+            }
+            foreach (XmlElement element in document.DocumentElement.GetElementsByTagName("Column"))
+            {
+                GridColumn column = Columns.ColumnByName(element.GetAttribute("Name"));
+                if (column == null)
+                {
+                    continue;
+                }
+                column.Width = int.Parse(element.GetAttribute("Width"));
+                column.SortIndex = int.Parse(element.GetAttribute("SortIndex"));
+                column.SortOrder = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), element.GetAttribute("SortOrder"));
+                column.GroupIndex = int.Parse(element.GetAttribute("GroupIndex"));
+                BandedGridColumn bandedColumn = column as BandedGridColumn;
+                if (bandedColumn != null && bandedView != null && element.HasAttribute("Band"))
+                {
+                    bandedColumn.OwnerBand = bandedView.Bands[element.GetAttribute("Band")];
+                }
+                int visibleIndex = int.Parse(element.GetAttribute("VisibleIndex"));
+                column.Visible = bool.Parse(element.GetAttribute("Visible"));
+                if (column.Visible && visibleIndex >= 0)
+                {
+                    column.VisibleOrder = visibleIndex - 0.25;
+                }
+            }
+            EndDataUpdate();
+        }
+
+        #endregion
     }
 }
 
@@ -1101,92 +1187,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #endregion
 
-        #region Layout
-
-        /// <summary>Writes the columns (visibility, order, width, sort, group, band) and bands as XML.</summary>
-        public override void SaveLayoutToStream(Stream stream)
-        {
-            XmlWriterSettings settings = new XmlWriterSettings();
-            settings.CloseOutput = false;
-            using (XmlWriter writer = XmlWriter.Create(stream, settings))
-            {
-                writer.WriteStartElement("View");
-                BandedGridView bandedView = this as BandedGridView;
-                if (bandedView != null)
-                {
-                    foreach (GridBand band in bandedView.Bands)
-                    {
-                        writer.WriteStartElement("Band");
-                        writer.WriteAttributeString("Name", band.Name);
-                        writer.WriteAttributeString("Caption", band.Caption);
-                        writer.WriteEndElement();
-                    }
-                }
-                List<GridColumn> visible = VisibleColumns;
-                foreach (GridColumn column in Columns)
-                {
-                    writer.WriteStartElement("Column");
-                    writer.WriteAttributeString("Name", column.Name);
-                    writer.WriteAttributeString("Visible", column.Visible.ToString());
-                    writer.WriteAttributeString("VisibleIndex", visible.IndexOf(column).ToString());
-                    writer.WriteAttributeString("Width", column.Width.ToString());
-                    writer.WriteAttributeString("SortOrder", column.SortOrder.ToString());
-                    writer.WriteAttributeString("SortIndex", column.SortIndex.ToString());
-                    writer.WriteAttributeString("GroupIndex", column.GroupIndex.ToString());
-                    BandedGridColumn bandedColumn = column as BandedGridColumn;
-                    if (bandedColumn != null && bandedColumn.OwnerBand != null)
-                    {
-                        writer.WriteAttributeString("Band", bandedColumn.OwnerBand.Name);
-                    }
-                    writer.WriteEndElement();
-                }
-                writer.WriteEndElement();
-            }
-        }
-
-        /// <summary>Restores the columns of a saved layout by name; the view's other columns stay.</summary>
-        public override void RestoreLayoutFromStream(Stream stream, OptionsLayoutBase options)
-        {
-            XmlDocument document = new XmlDocument();
-            document.Load(stream);
-            BeginDataUpdate();
-            BandedGridView bandedView = this as BandedGridView;
-            if (bandedView != null)
-            {
-                foreach (XmlElement element in document.DocumentElement.GetElementsByTagName("Band"))
-                {
-                    GridBand band = bandedView.Bands[element.GetAttribute("Name")] ?? bandedView.Bands.AddBand(element.GetAttribute("Caption"));
-                    band.Name = element.GetAttribute("Name");
-                }
-            }
-            foreach (XmlElement element in document.DocumentElement.GetElementsByTagName("Column"))
-            {
-                GridColumn column = Columns.ColumnByName(element.GetAttribute("Name"));
-                if (column == null)
-                {
-                    continue;
-                }
-                column.Width = int.Parse(element.GetAttribute("Width"));
-                column.SortIndex = int.Parse(element.GetAttribute("SortIndex"));
-                column.SortOrder = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), element.GetAttribute("SortOrder"));
-                column.GroupIndex = int.Parse(element.GetAttribute("GroupIndex"));
-                BandedGridColumn bandedColumn = column as BandedGridColumn;
-                if (bandedColumn != null && bandedView != null && element.HasAttribute("Band"))
-                {
-                    bandedColumn.OwnerBand = bandedView.Bands[element.GetAttribute("Band")];
-                }
-                int visibleIndex = int.Parse(element.GetAttribute("VisibleIndex"));
-                column.Visible = bool.Parse(element.GetAttribute("Visible"));
-                if (column.Visible && visibleIndex >= 0)
-                {
-                    column.VisibleOrder = visibleIndex - 0.25;
-                }
-            }
-            EndDataUpdate();
-        }
-
-        #endregion
-
         internal override Rectangle GetCellBounds(int rowHandle, GridColumn column)
         {
             return ((GridViewInfo)GetViewInfo()).GetCellBounds(rowHandle, column);
@@ -1339,6 +1339,11 @@ namespace DevExpress.XtraGrid.Views.Card
         internal override BaseViewPainter CreateDefaultPainter()
         {
             return new DevExpress.XtraGrid.Views.Card.Drawing.CardPainter(this);
+        }
+
+        protected override BaseViewPrintInfo CreatePrintInfoInstance(PrintInfoArgs args)
+        {
+            return new CardViewPrintInfo(args);
         }
     }
 }

@@ -523,6 +523,35 @@ namespace DevExpress.XtraGrid.Views.Printing
         }
     }
 
+    /// <summary>Prints a card view: each card as the caption: value lines of its visible columns.</summary>
+    public class CardViewPrintInfo : BaseViewPrintInfo
+    {
+        private const int CARD_WIDTH = 300;
+        private const int LINE_HEIGHT = 18;
+
+        public CardViewPrintInfo(PrintInfoArgs args)
+            : base(args)
+        {
+        }
+
+        public override void PrintRows(IBrickGraphics graph)
+        {
+            ColumnView view = (ColumnView)View;
+            List<GridColumn> columns = view.VisibleColumns;
+            int y = 0;
+            for (int handle = 0; handle < view.DataRowCount; handle++)
+            {
+                foreach (GridColumn column in columns)
+                {
+                    DrawTextBrick(graph, column.GetCaption().Replace("\n", " ") + ": " + view.GetRowCellDisplayText(handle, column),
+                        new Rectangle(0, y, CARD_WIDTH, LINE_HEIGHT), true);
+                    y += LINE_HEIGHT;
+                }
+                y += LINE_HEIGHT / 2;
+            }
+        }
+    }
+
     public class AdvBandedGridViewPrintInfo : BandedGridViewPrintInfo
     {
         public AdvBandedGridViewPrintInfo(PrintInfoArgs args)

@@ -110,6 +110,7 @@ namespace JalroNix.Tests
             Assert.IsType<LANRERIAReportAdvBandedGridView>(Report(LANRERIADataReportViewClientType.BandedView).MainView);
             LANRERIAReportCardView card = Assert.IsType<LANRERIAReportCardView>(Report(LANRERIADataReportViewClientType.CardView).MainView);
             Assert.Equal(5, card.DataRowCount);
+            Assert.Contains(Print(card), b => b.Text == "Customer name: Bruno");
             Form form = Ui.Show(report);
             report.Dock = DockStyle.None;
             report.Size = new Size(700, 400);
@@ -118,8 +119,17 @@ namespace JalroNix.Tests
         }
 
         [Fact]
-        public void SignedBalancesShowWithoutDebitMark()
+        public void SignedBalancesShowWithoutDebitMarkAndForeignAmountsWithoutSymbol()
         {
+            Dictionary<string, LANRERIAReportColumnConfiguration> columns = Configuration();
+            Column(columns, "AmountFC", "Amount FC", "Sale", LANRERIADataReportColumnDataType.AmountFC);
+            DataSet sales = Sales();
+            sales.Tables[0].Columns.Add("AmountFC", typeof(double), "Amount");
+            LANRERIAReportGridView foreign = LANRERIAUserControlUtility.CreateGridviewObjectForReport(LANRERIADataReportViewClientType.GridView);
+            foreign.GenerateReportLANRERIA(LANRERIAMenuMaster.ApplicationMenu, LANRERIADataReportViewClientType.GridView, sales, columns,
+                LANRERIABalanceFigure.SignedWithNegativeFiguresWithinBrackets, "dd/MM/yyyy", "HH:mm", null, null);
+            foreign.GridView.Columns["AmountFCActual"].UnboundExpression = "[AmountFC]";
+            Assert.Equal("500.00", foreign.GridView.GetRowCellDisplayText(0, "AmountFCActual"));
             LANRERIAReportGridView report = Report(LANRERIADataReportViewClientType.GridView, LANRERIABalanceFigure.SignedWithNegativeFiguresWithinBrackets);
             Assert.Equal("($120.00)", report.GridView.GetRowCellDisplayText(1, "AmountActual"));
             Assert.Equal("$500.00", report.GridView.GetRowCellDisplayText(0, "AmountActual"));
@@ -203,6 +213,13 @@ namespace JalroNix.Tests
             Assert.False(restoredView.Columns["Customer"].Visible);
             Assert.Equal(SummaryItemType.Sum, restoredView.Columns["Quantity"].SummaryItem.SummaryType);
             Assert.Equal(new[] { "Quantity", "Discount", "Amount" }, restoredView.GroupSummary.Select(s => s.FieldName));
+            ColumnView card = (ColumnView)Report(LANRERIADataReportViewClientType.CardView).MainView;
+            card.Columns["Customer"].Visible = false;
+            layout = new MemoryStream();
+            card.SaveLayoutToStream(layout);
+            restored = Report(LANRERIADataReportViewClientType.CardView, LANRERIABalanceFigure.RelativeToType, new MemoryStream(layout.ToArray()));
+            Assert.False(((ColumnView)restored.MainView).Columns["Customer"].Visible);
+            Assert.True(((ColumnView)restored.MainView).Columns["Region"].Visible);
         }
 
         private static List<StandInTextBrick> Print(ColumnView view)
@@ -287,6 +304,7 @@ namespace JalroNix.Tests
             Ui.WithModal(() => report.ShowConditionalExpressionEditor(), dialog =>
             {
                 ComboBox[] combos = Ui.AllControls(dialog).OfType<LANRERIAComboBox>().ToArray();
+                Assert.Equal(new[] { "Region", "Customer name", "Date", "Quantity", "Discount", "Amount", "Balance" }, combos[0].Items.Cast<string>());
                 combos[0].SelectedIndex = combos[0].Items.IndexOf("Quantity");
                 combos[1].SelectedItem = "Greater";
                 Ui.AllControls(dialog).OfType<LANRERIATextBox>().Single().Text = "4";
