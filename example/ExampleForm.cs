@@ -286,6 +286,9 @@ namespace JalroNix.Example
             view.Columns["Action"].ColumnEdit = actionColumn;
             LANRERIAGridViewPopupContainerColumn pickColumn = new LANRERIAGridViewPopupContainerColumn();
             pickColumn.ColumnDetail = new LANRERIAGridViewPopupContainerColumn.PopupContainerColumnDetail();
+            pickColumn.PopupControl = new DevExpress.XtraEditors.PopupContainerControl();
+            pickColumn.PopupControl.Size = new Size(200, 60);
+            pickColumn.PopupControl.Controls.Add(NewLabel("Enter closes this popup"));
             view.Columns["Pick"].ColumnEdit = pickColumn;
             view.Columns["Memo"].ColumnEdit = new LANRERIAGridViewMemoBoxColumn();
             view.Columns["Photo"].ColumnEdit = new LANRERIAGridViewImageColumn();

@@ -532,6 +532,163 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>A text box of a button editor; DisableTextEditor and HideTextEditor make its text read-only.</summary>
+    public class ButtonEdit : TextEdit
+    {
+        public ButtonEdit()
+        {
+            Properties.PropertiesChanged += delegate { ReadOnly = ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard; };
+        }
+
+        public new RepositoryItemButtonEdit Properties
+        {
+            get { return (RepositoryItemButtonEdit)base.Properties; }
+        }
+
+        public override string EditorTypeName
+        {
+            get { return "ButtonEdit"; }
+        }
+
+        protected override RepositoryItemTextEdit CreateRepositoryItem()
+        {
+            return new RepositoryItemButtonEdit();
+        }
+    }
+
+    /// <summary>
+    /// A button editor whose drop-down button, F4 or Alt+Down shows its popup content under it; the CloseUpKey of its
+    /// Properties closes the popup. Disposing the editor disposes the popup.
+    /// </summary>
+    public abstract class PopupBaseEdit : ButtonEdit
+    {
+        private readonly Button m_DropDownButton;
+        private ToolStripDropDown m_Popup;
+
+        protected PopupBaseEdit()
+        {
+            m_DropDownButton = new Button();
+            m_DropDownButton.Width = 18;
+            m_DropDownButton.Paint += delegate(object sender, PaintEventArgs e)
+            {
+                int x = m_DropDownButton.Width / 2 - 3;
+                int y = m_DropDownButton.Height / 2 - 1;
+                e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+            };
+            m_DropDownButton.Dock = DockStyle.Right;
+            m_DropDownButton.TabStop = false;
+            m_DropDownButton.Cursor = Cursors.Default;
+            m_DropDownButton.Click += delegate { ShowPopup(); };
+            Controls.Add(m_DropDownButton);
+        }
+
+        public new RepositoryItemPopupBase Properties
+        {
+            get { return (RepositoryItemPopupBase)base.Properties; }
+        }
+
+        /// <summary>The control the popup shows, or null when there is none.</summary>
+        protected abstract Control GetPopupContent();
+
+        /// <summary>Shows the popup content under the editor.</summary>
+        public void ShowPopup()
+        {
+            Control content = GetPopupContent();
+            if (content == null)
+            {
+                return;
+            }
+            if (m_Popup == null)
+            {
+                m_Popup = new PopupWindow(this);
+            }
+            ToolStripControlHost host = new ToolStripControlHost(content);
+            host.AutoSize = false;
+            host.Margin = System.Windows.Forms.Padding.Empty;
+            host.Padding = System.Windows.Forms.Padding.Empty;
+            host.Size = content.Size;
+            m_Popup.Items.Add(host);
+            m_Popup.Show(this, new Point(0, Height));
+        }
+
+        public void ClosePopup()
+        {
+            if (m_Popup != null)
+            {
+                m_Popup.Close();
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down))
+            {
+                ShowPopup();
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_Popup != null)
+            {
+                m_Popup.Items.Clear();
+                m_Popup.Dispose();
+                m_Popup = null;
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>The popup window: it takes the keys while it is shown and closes on the editor's CloseUpKey.</summary>
+        private class PopupWindow : ToolStripDropDown
+        {
+            private readonly PopupBaseEdit m_Owner;
+
+            public PopupWindow(PopupBaseEdit owner)
+            {
+                m_Owner = owner;
+                Padding = System.Windows.Forms.Padding.Empty;
+                Closed += delegate { Items.Clear(); };
+            }
+
+            protected override bool ProcessDialogKey(Keys keyData)
+            {
+                if (m_Owner.Properties.CloseUpKey != null && keyData == m_Owner.Properties.CloseUpKey.Key)
+                {
+                    Close();
+                    return true;
+                }
+                return base.ProcessDialogKey(keyData);
+            }
+        }
+    }
+
+    /// <summary>A popup editor that shows the PopupControl of its Properties.</summary>
+    public class PopupContainerEdit : PopupBaseEdit
+    {
+        public new RepositoryItemPopupContainerEdit Properties
+        {
+            get { return (RepositoryItemPopupContainerEdit)base.Properties; }
+        }
+
+        public override string EditorTypeName
+        {
+            get { return "PopupContainerEdit"; }
+        }
+
+        protected override RepositoryItemTextEdit CreateRepositoryItem()
+        {
+            return new RepositoryItemPopupContainerEdit();
+        }
+
+        protected override Control GetPopupContent()
+        {
+            return Properties.PopupControl;
+        }
+    }
+
     public class SpinEdit : NumericUpDown
     {
     }

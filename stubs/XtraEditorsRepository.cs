@@ -291,11 +291,11 @@ namespace DevExpress.XtraEditors.Registrator
             Register("TextEdit", typeof(TextEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemTextEdit));
             Register("MemoEdit", typeof(MemoEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit));
             Register("MemoExEdit", typeof(MemoEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemMemoExEdit));
-            Register("ButtonEdit", typeof(TextEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit));
+            Register("ButtonEdit", typeof(ButtonEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit));
             Register("CalcEdit", typeof(CalcEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemCalcEdit));
             Register("DateEdit", typeof(TextEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemDateEdit));
             Register("TimeEdit", typeof(TextEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit));
-            Register("PopupContainerEdit", typeof(TextEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit));
+            Register("PopupContainerEdit", typeof(PopupContainerEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit));
             Register("ComboBoxEdit", typeof(ComboBoxEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemComboBox));
             Register("CheckEdit", typeof(CheckEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit));
             Register("GridLookUpEdit", typeof(GridLookUpEdit), typeof(DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit));
@@ -477,7 +477,18 @@ namespace DevExpress.XtraEditors.Repository
 
         public EditorButtonCollection Buttons { get; private set; }
 
-        public TextEditStyles TextEditStyle { get; set; }
+        private TextEditStyles m_TextEditStyle;
+
+        /// <summary>Whether the text can be typed: DisableTextEditor and HideTextEditor keep it from being typed over.</summary>
+        public TextEditStyles TextEditStyle
+        {
+            get { return m_TextEditStyle; }
+            set
+            {
+                m_TextEditStyle = value;
+                OnPropertiesChanged();
+            }
+        }
 
         protected virtual ButtonPredefines DefaultButtonKind
         {
@@ -487,6 +498,16 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName
         {
             get { return "ButtonEdit"; }
+        }
+
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            RepositoryItemButtonEdit buttonItem = item as RepositoryItemButtonEdit;
+            if (buttonItem != null)
+            {
+                TextEditStyle = buttonItem.TextEditStyle;
+            }
         }
     }
 
@@ -501,6 +522,16 @@ namespace DevExpress.XtraEditors.Repository
         protected override ButtonPredefines DefaultButtonKind
         {
             get { return ButtonPredefines.Combo; }
+        }
+
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            RepositoryItemPopupBase popupItem = item as RepositoryItemPopupBase;
+            if (popupItem != null)
+            {
+                CloseUpKey = popupItem.CloseUpKey;
+            }
         }
     }
 
@@ -585,6 +616,16 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName
         {
             get { return "PopupContainerEdit"; }
+        }
+
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            RepositoryItemPopupContainerEdit containerItem = item as RepositoryItemPopupContainerEdit;
+            if (containerItem != null)
+            {
+                PopupControl = containerItem.PopupControl;
+            }
         }
     }
 

@@ -577,29 +577,10 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraEditors
 {
-    /// <summary>A text box whose drop-down shows the rows of its Properties' view in a grid; a row picked gives its text.</summary>
-    public class GridLookUpEdit : TextEdit
+    /// <summary>A popup editor whose drop-down shows the rows of its Properties' view in a grid; a row picked gives its text.</summary>
+    public class GridLookUpEdit : PopupBaseEdit
     {
-        private readonly Button m_DropDownButton;
-        private ToolStripDropDown m_Popup;
         private GridControl m_PopupGrid;
-
-        public GridLookUpEdit()
-        {
-            m_DropDownButton = new Button();
-            m_DropDownButton.Width = 18;
-            m_DropDownButton.Paint += delegate(object sender, PaintEventArgs e)
-            {
-                int x = m_DropDownButton.Width / 2 - 3;
-                int y = m_DropDownButton.Height / 2 - 1;
-                e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
-            };
-            m_DropDownButton.Dock = DockStyle.Right;
-            m_DropDownButton.TabStop = false;
-            m_DropDownButton.Cursor = Cursors.Default;
-            m_DropDownButton.Click += delegate { ShowPopup(); };
-            Controls.Add(m_DropDownButton);
-        }
 
         public new RepositoryItemGridLookUpEdit Properties
         {
@@ -616,8 +597,7 @@ namespace DevExpress.XtraEditors
             return new RepositoryItemGridLookUpEdit();
         }
 
-        /// <summary>Shows the drop-down grid under the editor.</summary>
-        public void ShowPopup()
+        protected override Control GetPopupContent()
         {
             if (m_PopupGrid == null)
             {
@@ -626,24 +606,7 @@ namespace DevExpress.XtraEditors
             }
             m_PopupGrid.MainView = Properties.View;
             m_PopupGrid.Size = new Size(Math.Max(Width, 320), 200);
-            ToolStripControlHost host = new ToolStripControlHost(m_PopupGrid);
-            host.AutoSize = false;
-            host.Margin = System.Windows.Forms.Padding.Empty;
-            host.Padding = System.Windows.Forms.Padding.Empty;
-            host.Size = m_PopupGrid.Size;
-            m_Popup = new ToolStripDropDown();
-            m_Popup.Padding = System.Windows.Forms.Padding.Empty;
-            m_Popup.Items.Add(host);
-            m_Popup.Closed += delegate { m_Popup.Items.Clear(); };
-            m_Popup.Show(this, new Point(0, Height));
-        }
-
-        public void ClosePopup()
-        {
-            if (m_Popup != null)
-            {
-                m_Popup.Close();
-            }
+            return m_PopupGrid;
         }
 
         private void PopupGrid_RowClicked(int rowHandle)
@@ -657,15 +620,14 @@ namespace DevExpress.XtraEditors
             ClosePopup();
         }
 
-        protected override void OnKeyDown(KeyEventArgs e)
+        protected override void Dispose(bool disposing)
         {
-            if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down))
+            base.Dispose(disposing);
+            if (disposing && m_PopupGrid != null)
             {
-                ShowPopup();
-                e.Handled = true;
-                return;
+                m_PopupGrid.Dispose();
+                m_PopupGrid = null;
             }
-            base.OnKeyDown(e);
         }
     }
 }

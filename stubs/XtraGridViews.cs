@@ -562,14 +562,13 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 ShowingEditor(this, e);
             }
-            if (e.Cancel || m_FocusedColumn.OptionsColumn.ReadOnly)
+            RepositoryItem item = m_FocusedColumn.ColumnEdit ?? new RepositoryItemTextEdit();
+            if (e.Cancel || m_FocusedColumn.OptionsColumn.ReadOnly || !EditorRegistrationInfo.Default.Editors.Contains(item.EditorTypeName))
             {
                 return;
             }
             HideEditor();
-            RepositoryItem item = m_FocusedColumn.ColumnEdit ?? new RepositoryItemTextEdit();
-            EditorClassInfo info = EditorRegistrationInfo.Default.Editors.Contains(item.EditorTypeName) ?
-                EditorRegistrationInfo.Default.Editors[item.EditorTypeName] : EditorRegistrationInfo.Default.Editors["TextEdit"];
+            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[item.EditorTypeName];
             Control editor = (Control)Activator.CreateInstance(info.EditorType);
             GridControl.InitEditor(editor, item, GetRowCellValue(m_FocusedRowHandle, m_FocusedColumn), GetCellBounds(m_FocusedRowHandle, m_FocusedColumn));
             ActiveEditor = editor;

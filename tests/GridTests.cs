@@ -74,6 +74,7 @@ namespace JalroNix.Tests
             Assert.Equal(3, view.RowCount);
             combo.ClosePopup();
             form.Dispose();
+            Assert.True(view.GridControl.IsDisposed);
         }
 
         [Fact]
@@ -201,12 +202,45 @@ namespace JalroNix.Tests
             DataTable table = new DataTable();
             table.Columns.Add("Amount", typeof(double));
             table.Columns.Add("Item", typeof(string));
-            table.Rows.Add(12.5, "A");
+            table.Columns.Add("Kind", typeof(string));
+            table.Columns.Add("Action", typeof(string));
+            table.Columns.Add("Pick", typeof(string));
+            table.Columns.Add("Photo", typeof(Image));
+            table.Rows.Add(12.5, "A", "Goods", "Open", "-", new Bitmap(8, 8));
             GridControl grid;
             GridView view = ViewOf(table, out grid);
             view.Columns["Amount"].ColumnEdit = new LANRERIAGridViewDecimalColumn();
             view.Columns["Item"].ColumnEdit = new LANRERIAGridViewMultiComboBoxColumn();
+            LANRERIAGridViewComboBoxColumn kind = new LANRERIAGridViewComboBoxColumn();
+            kind.Items.AddRange(new object[] { "Goods", "Service" });
+            view.Columns["Kind"].ColumnEdit = kind;
+            LANRERIAGridViewLabelWithButtonColumn action = new LANRERIAGridViewLabelWithButtonColumn();
+            action.ColumnDetail = new LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail();
+            view.Columns["Action"].ColumnEdit = action;
+            LANRERIAGridViewPopupContainerColumn pick = new LANRERIAGridViewPopupContainerColumn();
+            pick.PopupControl = new DevExpress.XtraEditors.PopupContainerControl();
+            view.Columns["Pick"].ColumnEdit = pick;
+            view.Columns["Photo"].ColumnEdit = new LANRERIAGridViewImageColumn();
             Form form = Ui.Show(grid);
+            view.SelectCell(0, view.Columns["Kind"]);
+            view.ShowEditor();
+            Assert.Equal(ComboBoxStyle.DropDownList, Assert.IsType<DevExpress.XtraEditors.ComboBoxEdit>(view.ActiveEditor).DropDownStyle);
+            view.SelectCell(0, view.Columns["Action"]);
+            view.ShowEditor();
+            Assert.True(((TextBox)view.ActiveEditor).ReadOnly);
+            view.SelectCell(0, view.Columns["Pick"]);
+            view.ShowEditor();
+            Ui.KeyDown(view.ActiveEditor, Keys.F4);
+            Control popup = pick.PopupControl.Parent;
+            Assert.True(popup.Visible);
+            typeof(ToolStripDropDown).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(popup, new object[] { Keys.Return });
+            Assert.False(popup.Visible);
+            view.HideEditor();
+            Assert.False(pick.PopupControl.IsDisposed);
+            view.SelectCell(0, view.Columns["Photo"]);
+            view.ShowEditor();
+            Assert.Null(view.ActiveEditor);
             view.SelectCell(0, view.Columns["Amount"]);
             view.ShowEditor();
             Assert.IsType<LANRERIAGridViewCalcEdit>(view.ActiveEditor);
