@@ -282,6 +282,10 @@ namespace JalroNix.Example
             LANRERIAGridViewLabelWithButtonColumn actionColumn = new LANRERIAGridViewLabelWithButtonColumn();
             LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail actionDetail = new LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail();
             actionDetail.ButtonCaption = "Go";
+            actionDetail.ButtonClickHandler = delegate(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+            {
+                ShowStatus(e.Button.Caption + " pressed in row " + view.FocusedRowHandle);
+            };
             actionColumn.ColumnDetail = actionDetail;
             view.Columns["Action"].ColumnEdit = actionColumn;
             LANRERIAGridViewPopupContainerColumn pickColumn = new LANRERIAGridViewPopupContainerColumn();

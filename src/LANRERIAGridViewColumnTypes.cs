@@ -654,6 +654,8 @@ namespace JalroNix
                 btnExtra.Caption = m_ColumnDetail.ButtonCaption;
                 btnExtra.Image = m_ColumnDetail.ButtonImage;
                 Buttons.Add(btnExtra);
+                if (m_ColumnDetail.ButtonClickHandler != null)
+                    ButtonClick += m_ColumnDetail.ButtonClickHandler;
             }
         }
 

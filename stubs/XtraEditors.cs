@@ -532,12 +532,60 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A text box of a button editor; DisableTextEditor and HideTextEditor make its text read-only.</summary>
+    /// <summary>
+    /// A text box of a button editor with the Buttons of its Properties at its right; pressing one raises the Properties'
+    /// ButtonClick. DisableTextEditor and HideTextEditor make its text read-only.
+    /// </summary>
     public class ButtonEdit : TextEdit
     {
         public ButtonEdit()
         {
             Properties.PropertiesChanged += delegate { ReadOnly = ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard; };
+        }
+
+        /// <summary>Adds a button for each of the Properties' Buttons showing its image, a drop-down arrow, or its caption ("..." when it has none).</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            foreach (EditorButton editorButton in Properties.Buttons)
+            {
+                EditorButton pressed = editorButton;
+                Button button = new Button();
+                button.Image = editorButton.Image;
+                string caption = editorButton.Kind == ButtonPredefines.Combo || editorButton.Image != null ? null
+                    : string.IsNullOrEmpty(editorButton.Caption) ? "..." : editorButton.Caption;
+                button.Width = editorButton.Image != null ? Height : caption == null ? 18 : TextRenderer.MeasureText(caption, Font).Width + 8;
+                button.Paint += delegate(object sender, PaintEventArgs e)
+                {
+                    if (caption != null)
+                    {
+                        TextRenderer.DrawText(e.Graphics, caption, Font, button.ClientRectangle, SystemColors.ControlText,
+                            TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+                    }
+                    else if (button.Image == null)
+                    {
+                        int x = button.Width / 2 - 3;
+                        int y = button.Height / 2 - 1;
+                        e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+                    }
+                };
+                button.Dock = DockStyle.Right;
+                button.TabStop = false;
+                button.Cursor = Cursors.Default;
+                button.Click += delegate { PerformClick(pressed); };
+                Controls.Add(button);
+            }
+        }
+
+        /// <summary>Presses a button of the editor.</summary>
+        public void PerformClick(EditorButton button)
+        {
+            OnClickButton(button);
+        }
+
+        protected virtual void OnClickButton(EditorButton button)
+        {
+            Properties.RaiseButtonClick(this, new ButtonPressedEventArgs(button));
         }
 
         public new RepositoryItemButtonEdit Properties
@@ -562,25 +610,7 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public abstract class PopupBaseEdit : ButtonEdit
     {
-        private readonly Button m_DropDownButton;
         private ToolStripDropDown m_Popup;
-
-        protected PopupBaseEdit()
-        {
-            m_DropDownButton = new Button();
-            m_DropDownButton.Width = 18;
-            m_DropDownButton.Paint += delegate(object sender, PaintEventArgs e)
-            {
-                int x = m_DropDownButton.Width / 2 - 3;
-                int y = m_DropDownButton.Height / 2 - 1;
-                e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
-            };
-            m_DropDownButton.Dock = DockStyle.Right;
-            m_DropDownButton.TabStop = false;
-            m_DropDownButton.Cursor = Cursors.Default;
-            m_DropDownButton.Click += delegate { ShowPopup(); };
-            Controls.Add(m_DropDownButton);
-        }
 
         public new RepositoryItemPopupBase Properties
         {
@@ -609,6 +639,22 @@ namespace DevExpress.XtraEditors
             host.Size = content.Size;
             m_Popup.Items.Add(host);
             m_Popup.Show(this, new Point(0, Height));
+        }
+
+        protected override void OnClickButton(EditorButton button)
+        {
+            ShowPopup();
+        }
+
+        /// <summary>Takes a key pressed while the popup is shown: the CloseUpKey of the Properties closes it.</summary>
+        protected virtual bool ProcessPopupKey(Keys keyData)
+        {
+            if (Properties.CloseUpKey != null && keyData == Properties.CloseUpKey.Key)
+            {
+                ClosePopup();
+                return true;
+            }
+            return false;
         }
 
         public void ClosePopup()
@@ -655,12 +701,7 @@ namespace DevExpress.XtraEditors
 
             protected override bool ProcessDialogKey(Keys keyData)
             {
-                if (m_Owner.Properties.CloseUpKey != null && keyData == m_Owner.Properties.CloseUpKey.Key)
-                {
-                    Close();
-                    return true;
-                }
-                return base.ProcessDialogKey(keyData);
+                return m_Owner.ProcessPopupKey(keyData) || base.ProcessDialogKey(keyData);
             }
         }
     }

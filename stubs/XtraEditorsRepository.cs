@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -477,6 +478,9 @@ namespace DevExpress.XtraEditors.Repository
 
         public EditorButtonCollection Buttons { get; private set; }
 
+        /// <summary>Raised when a button of an editor with these settings is pressed.</summary>
+        public event ButtonPressedEventHandler ButtonClick;
+
         private TextEditStyles m_TextEditStyle;
 
         /// <summary>Whether the text can be typed: DisableTextEditor and HideTextEditor keep it from being typed over.</summary>
@@ -506,7 +510,18 @@ namespace DevExpress.XtraEditors.Repository
             RepositoryItemButtonEdit buttonItem = item as RepositoryItemButtonEdit;
             if (buttonItem != null)
             {
+                Buttons.Clear();
+                Buttons.AddRange(buttonItem.Buttons.ToArray());
+                ButtonClick = buttonItem.ButtonClick;
                 TextEditStyle = buttonItem.TextEditStyle;
+            }
+        }
+
+        internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e)
+        {
+            if (ButtonClick != null)
+            {
+                ButtonClick(sender, e);
             }
         }
     }

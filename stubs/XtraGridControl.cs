@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -467,6 +468,17 @@ namespace DevExpress.XtraGrid
             {
                 RowClicked(row.RowHandle);
             }
+            EditorButton pressed = column == null ? null : GridPainter.GetCellButtons(column.Column.ColumnEdit, info.GetCellBounds(row.RowHandle, column.Column), view.Appearance.Row.Font)
+                .Where(b => b.Value.Contains(e.Location)).Select(b => b.Key).FirstOrDefault();
+            if (pressed != null)
+            {
+                view.ShowEditor();
+                ButtonEdit editor = view.ActiveEditor as ButtonEdit;
+                if (editor != null)
+                {
+                    editor.PerformClick(pressed);
+                }
+            }
         }
 
         /// <summary>A click on a header sorts by it; a header dropped on another moves the column there.</summary>
@@ -606,18 +618,45 @@ namespace DevExpress.XtraEditors
             }
             m_PopupGrid.MainView = Properties.View;
             m_PopupGrid.Size = new Size(Math.Max(Width, 320), 200);
+            GridView view = Properties.View;
+            GridColumn column = DisplayColumn;
+            int index = Enumerable.Range(0, view.RowCount).FirstOrDefault(i => column != null && view.GetRowCellDisplayText(view.GetVisibleRowHandle(i), column) == Text);
+            view.SelectCell(view.GetVisibleRowHandle(index), column);
             return m_PopupGrid;
+        }
+
+        private GridColumn DisplayColumn
+        {
+            get { return Properties.View.Columns[Properties.DisplayMember] ?? Properties.View.VisibleColumns.FirstOrDefault(); }
         }
 
         private void PopupGrid_RowClicked(int rowHandle)
         {
             GridView view = Properties.View;
-            GridColumn column = view.Columns[Properties.DisplayMember] ?? view.VisibleColumns.FirstOrDefault();
+            GridColumn column = DisplayColumn;
             if (rowHandle >= 0 && column != null)
             {
                 EditValue = view.GetRowCellDisplayText(rowHandle, column);
             }
             ClosePopup();
+        }
+
+        /// <summary>Down and Up move the drop-down's focused row; the CloseUpKey picks it as a click on it does.</summary>
+        protected override bool ProcessPopupKey(Keys keyData)
+        {
+            GridView view = Properties.View;
+            if (keyData == Keys.Down || keyData == Keys.Up)
+            {
+                int index = view.GetVisibleIndex(view.FocusedRowHandle) + (keyData == Keys.Down ? 1 : -1);
+                view.FocusedRowHandle = view.GetVisibleRowHandle(Math.Max(0, Math.Min(view.RowCount - 1, index)));
+                return true;
+            }
+            if (Properties.CloseUpKey != null && keyData == Properties.CloseUpKey.Key)
+            {
+                PopupGrid_RowClicked(view.FocusedRowHandle);
+                return true;
+            }
+            return base.ProcessPopupKey(keyData);
         }
 
         protected override void Dispose(bool disposing)

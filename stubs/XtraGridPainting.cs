@@ -535,23 +535,16 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
                 e.Graphics.DrawImage(image, Rectangle.Inflate(cell, -1, -1));
                 return;
             }
-            RepositoryItemButtonEdit buttonEdit = edit as RepositoryItemButtonEdit;
-            if (buttonEdit != null && (buttonEdit.TextEditStyle == TextEditStyles.DisableTextEditor || edit is RepositoryItemPopupContainerEdit))
+            foreach (KeyValuePair<EditorButton, Rectangle> button in GetCellButtons(edit, cell, appearance.Font))
             {
-                foreach (EditorButton button in buttonEdit.Buttons.Reverse())
+                ControlPaint.DrawButton(e.Graphics, button.Value, ButtonState.Normal);
+                TextRenderer.DrawText(e.Graphics, CellButtonCaption(button.Key), appearance.Font, button.Value, SystemColors.ControlText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+                if (button.Key.Image != null)
                 {
-                    string caption = string.IsNullOrEmpty(button.Caption) && button.Image == null ? "..." : button.Caption;
-                    int width = button.Image != null ? cell.Height : TextRenderer.MeasureText(caption, appearance.Font).Width + 8;
-                    Rectangle buttonBounds = new Rectangle(cell.Right - width - 1, cell.Y + 1, width, cell.Height - 2);
-                    ControlPaint.DrawButton(e.Graphics, buttonBounds, ButtonState.Normal);
-                    TextRenderer.DrawText(e.Graphics, caption, appearance.Font, buttonBounds, SystemColors.ControlText,
-                        TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
-                    if (button.Image != null)
-                    {
-                        e.Graphics.DrawImage(button.Image, Rectangle.Inflate(buttonBounds, -2, -2));
-                    }
-                    cell.Width -= width + 1;
+                    e.Graphics.DrawImage(button.Key.Image, Rectangle.Inflate(button.Value, -2, -2));
                 }
+                cell.Width = button.Value.Left - cell.Left;
             }
             TextFormatFlags flags = CELL_TEXT | AlignFlags(appearance.TextOptions.HAlignment);
             if (edit is RepositoryItemMemoEdit || View.OptionsView.RowAutoHeight)
@@ -560,6 +553,28 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
             }
             TextRenderer.DrawText(e.Graphics, View.GetRowCellDisplayText(rowHandle, column), appearance.Font, Rectangle.Inflate(cell, -3, 0),
                 appearance.ForeColor.IsEmpty ? SystemColors.WindowText : appearance.ForeColor, flags);
+        }
+
+        /// <summary>The buttons a cell of the item draws at its right, rightmost first, with their bounds; none when its text can be typed.</summary>
+        internal static List<KeyValuePair<EditorButton, Rectangle>> GetCellButtons(RepositoryItem edit, Rectangle cell, Font font)
+        {
+            List<KeyValuePair<EditorButton, Rectangle>> buttons = new List<KeyValuePair<EditorButton, Rectangle>>();
+            RepositoryItemButtonEdit buttonEdit = edit as RepositoryItemButtonEdit;
+            if (buttonEdit != null && (buttonEdit.TextEditStyle == TextEditStyles.DisableTextEditor || edit is RepositoryItemPopupContainerEdit))
+            {
+                foreach (EditorButton button in buttonEdit.Buttons.Reverse())
+                {
+                    int width = button.Image != null ? cell.Height : TextRenderer.MeasureText(CellButtonCaption(button), font).Width + 8;
+                    buttons.Add(new KeyValuePair<EditorButton, Rectangle>(button, new Rectangle(cell.Right - width - 1, cell.Y + 1, width, cell.Height - 2)));
+                    cell.Width -= width + 1;
+                }
+            }
+            return buttons;
+        }
+
+        private static string CellButtonCaption(EditorButton button)
+        {
+            return string.IsNullOrEmpty(button.Caption) && button.Image == null ? "..." : button.Caption;
         }
 
         private void DrawGroupFooter(GridViewDrawArgs e, GridRowInfo row)

@@ -256,6 +256,83 @@ namespace JalroNix.Tests
         }
 
         [Fact]
+        public void LabelWithButtonCellsPressTheirButtonWithOneClick()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Action", typeof(string));
+            table.Columns.Add("Plain", typeof(string));
+            for (int i = 0; i < 3; i++)
+            {
+                table.Rows.Add("Open " + i, "-");
+            }
+            GridControl grid;
+            GridView view = ViewOf(table, out grid);
+            List<string> pressed = new List<string>();
+            LANRERIAGridViewLabelWithButtonColumn action = new LANRERIAGridViewLabelWithButtonColumn();
+            LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail detail = new LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail();
+            detail.ButtonCaption = "Go";
+            detail.ButtonClickHandler = (sender, e) => pressed.Add(e.Button.Caption + view.FocusedRowHandle);
+            action.ColumnDetail = detail;
+            view.Columns["Action"].ColumnEdit = action;
+            LANRERIAGridViewLabelWithButtonColumn plain = new LANRERIAGridViewLabelWithButtonColumn();
+            plain.ColumnDetail = new LANRERIAGridViewLabelWithButtonColumn.LabelWithButtonColumnDetail();
+            view.Columns["Plain"].ColumnEdit = plain;
+            grid.Size = new Size(400, 200);
+            Form form = Ui.Show(grid);
+            DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo info = (DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo)view.GetViewInfo();
+            Action<int, string, int> click = (row, column, fromRight) => Ui.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1,
+                info.ColumnsInfo[view.Columns[column]].Bounds.Right - fromRight, info.RowsInfo.Single(r => r.RowHandle == row).Bounds.Top + 5, 0));
+            click(0, "Action", 5);
+            click(2, "Action", 5);
+            click(1, "Action", 40);
+            click(1, "Plain", 5);
+            Assert.Equal(new[] { "Go0", "Go2" }, pressed);
+            click(0, "Action", 5);
+            view.ActiveEditor.Controls.OfType<Button>().Single().PerformClick();
+            Assert.Equal(new[] { "Go0", "Go2", "Go0", "Go0" }, pressed);
+            view.CloseEditor();
+            Assert.Equal("Open 0", view.GetRowCellValue(0, "Action"));
+            form.Dispose();
+        }
+
+        [Fact]
+        public void MultiComboDropDownPicksTheFocusedRowWithItsCloseUpKey()
+        {
+            DataTable codes = new DataTable();
+            codes.Columns.Add("Code", typeof(string));
+            foreach (string code in new[] { "A01", "B02", "C03" })
+            {
+                codes.Rows.Add(code);
+            }
+            DataTable table = new DataTable();
+            table.Columns.Add("Item", typeof(string));
+            table.Rows.Add("A01");
+            GridControl grid;
+            GridView view = ViewOf(table, out grid);
+            LANRERIAGridViewMultiComboBoxColumn item = new LANRERIAGridViewMultiComboBoxColumn();
+            item.DataSource = codes;
+            item.DisplayMember = "Code";
+            view.Columns["Item"].ColumnEdit = item;
+            Form form = Ui.Show(grid);
+            view.SelectCell(0, view.Columns["Item"]);
+            foreach (Keys closeKey in new[] { Keys.Return, Keys.Escape })
+            {
+                view.ShowEditor();
+                Ui.KeyDown(view.ActiveEditor, Keys.F4);
+                Control popup = ((DevExpress.XtraEditors.GridLookUpEdit)view.ActiveEditor).Properties.View.GridControl.Parent;
+                foreach (Keys key in new[] { Keys.Down, closeKey })
+                {
+                    typeof(ToolStripDropDown).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(popup, new object[] { key });
+                }
+                Assert.False(popup.Visible);
+                view.CloseEditor();
+                Assert.Equal("B02", view.GetRowCellValue(0, "Item"));
+            }
+            form.Dispose();
+        }
+
+        [Fact]
         public void RowTagsRoundTripThroughXml()
         {
             Dictionary<Guid, LANRERIAGridRowTagItem> tags = new Dictionary<Guid, LANRERIAGridRowTagItem>();
