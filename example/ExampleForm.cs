@@ -254,13 +254,14 @@ namespace JalroNix.Example
             orders.Columns.Add("Pick", typeof(string));
             orders.Columns.Add("Memo", typeof(string));
             orders.Columns.Add("Photo", typeof(Image));
+            orders.Columns.Add("Item", typeof(string));
             Bitmap photo = new Bitmap(16, 16);
             using (Graphics graphics = Graphics.FromImage(photo))
             {
                 graphics.Clear(Color.SteelBlue);
             }
-            orders.Rows.Add(1250.5, new DateTime(2026, 12, 24), new DateTime(2026, 12, 24, 14, 30, 0), 1, "Goods", "Open", "-", "First order", photo);
-            orders.Rows.Add(80, new DateTime(2027, 1, 5), new DateTime(2027, 1, 5, 9, 0, 0), 0, "Service", "Open", "-", "Second order", photo);
+            orders.Rows.Add(1250.5, new DateTime(2026, 12, 24), new DateTime(2026, 12, 24, 14, 30, 0), 1, "Goods", "Open", "-", "First order", photo, "A01");
+            orders.Rows.Add(80, new DateTime(2027, 1, 5), new DateTime(2027, 1, 5, 9, 0, 0), 0, "Service", "Open", "-", "Second order", photo, "C03");
             LANRERIADataGridControl gridOrders = new LANRERIADataGridControl();
             gridOrders.Dock = DockStyle.Fill;
             gridOrders.DataSource = orders;
@@ -296,6 +297,17 @@ namespace JalroNix.Example
             view.Columns["Pick"].ColumnEdit = pickColumn;
             view.Columns["Memo"].ColumnEdit = new LANRERIAGridViewMemoBoxColumn();
             view.Columns["Photo"].ColumnEdit = new LANRERIAGridViewImageColumn();
+            DataTable itemCodes = new DataTable("Items");
+            itemCodes.Columns.Add("Code", typeof(string));
+            itemCodes.Columns.Add("Name", typeof(string));
+            foreach (string[] item in items)
+            {
+                itemCodes.Rows.Add(item[0], item[1]);
+            }
+            LANRERIAGridViewMultiComboBoxColumn itemColumn = new LANRERIAGridViewMultiComboBoxColumn();
+            itemColumn.DataSource = itemCodes;
+            itemColumn.DisplayMember = "Code";
+            view.Columns["Item"].ColumnEdit = itemColumn;
 
             LANRERIAButton btnTags = NewButton("Row tags to XML and back", delegate
             {
