@@ -45,10 +45,21 @@ namespace JalroNix.Example
             tabMain.TabPages.Add(CreateContainerPage());
             Controls.Add(tabMain);
             Controls.Add(lblStatus);
-            LANRERIALabel.EditLabelStringGlobalEvent += delegate(object sender, LANRERIALabel.LabelEditEvent e)
+            LANRERIALabel.EditLabelStringGlobalEvent += LabelStringEdited;
+        }
+
+        private void LabelStringEdited(object sender, LANRERIALabel.LabelEditEvent e)
+        {
+            ShowStatus("Label changed from '" + e.OldString + "' to '" + e.NewString + "'");
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
             {
-                ShowStatus("Label changed from '" + e.OldString + "' to '" + e.NewString + "'");
-            };
+                LANRERIALabel.EditLabelStringGlobalEvent -= LabelStringEdited;
+            }
+            base.Dispose(disposing);
         }
 
         private void ShowStatus(string text)

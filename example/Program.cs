@@ -84,7 +84,7 @@ namespace JalroNix.Example
 
         public override void SaveView(bool isUpdate = false)
         {
-            Report(WidgetText + ": update view");
+            Report(WidgetText + (isUpdate ? ": update view" : ": save view"));
         }
 
         public override void SetRefreshTimer()

@@ -121,6 +121,8 @@ namespace JalroNix
                             int hour = LANRERIAConvert.ToInt32(arrText[0]);
                             if (string.Compare(arrText[2].Trim(), m_Pm, true) == 0 && hour < 12)
                                 hour = hour + 12;
+                            else if (string.Compare(arrText[2].Trim(), m_Am, true) == 0 && hour == 12)
+                                hour = 0;
                             date = AutoCompleteTime(hour, LANRERIAConvert.ToInt32(arrText[1]));
                         }
                             break;
@@ -184,6 +186,8 @@ namespace JalroNix
                                 if (hour > 12)
                                     hour -= 12;
                             }
+                            else if (hour == 0)
+                                hour = 12;
 
                             Text = string.Format(format, hour, value.Minute, ampm);
                         }
@@ -273,8 +277,17 @@ namespace JalroNix
             }
         }
 
+        private LANRERIADateMaskSeperator m_MaskSeperator;
         [DefaultValue(LANRERIADateMaskSeperator.DashMask)]
-        public LANRERIADateMaskSeperator MaskSeperator { get; set; }
+        public LANRERIADateMaskSeperator MaskSeperator
+        {
+            get { return m_MaskSeperator; }
+            set
+            {
+                m_MaskSeperator = value;
+                DateMaskType = DateMaskType;
+            }
+        }
 
         [Browsable(false)]
         private char MaskSeperatorChar
@@ -414,10 +427,11 @@ namespace JalroNix
                     }
                 }
             }
+            var typedText = this.Text;
             AutoComplete();
             var checkValidate = IsValidDate();
             e.Cancel = !checkValidate;
-            if (checkValidate && ValueChanged != null && m_OldText != this.Text)
+            if (checkValidate && ValueChanged != null && m_OldText != this.Text && typedText == this.Text)
             {
                 ValueChanged(this, null);
             }
@@ -545,6 +559,8 @@ namespace JalroNix
                     else min = LANRERIAConvert.ToInt32(value[1]);
                     if (length >= 3 && !string.IsNullOrWhiteSpace(value[2]) && string.Compare(value[2].Trim(), m_Pm, true) == 0 && hour < 12)
                         hour = hour + 12;
+                    else if (length >= 3 && !string.IsNullOrWhiteSpace(value[2]) && string.Compare(value[2].Trim(), m_Am, true) == 0 && hour == 12)
+                        hour = 0;
                 }
                     break;
                 case LANRERIADateTimeType.Clk12:
@@ -576,7 +592,7 @@ namespace JalroNix
             }
             catch (Exception ex)
             {
-                this.Date = LANRERIAUserControlDefaultConstants.SetupVariables.ServerDate;
+                // a day the month does not have stays as typed, so that IsValidDate refuses it
             }
         }
 

@@ -137,9 +137,9 @@ namespace JalroNix
             LabelEditForm dialog = new LabelEditForm(this);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
+                this.Text = dialog.NewString;
                 if (EditLabelStringGlobalEvent != null)
                 {
-                    this.Text = dialog.NewString;
                     LabelEditEvent labelEditEvent = new LabelEditEvent();
                     labelEditEvent.OldString = dialog.OldString;
                     labelEditEvent.NewString = dialog.NewString;
@@ -149,6 +149,7 @@ namespace JalroNix
                     EditLabelStringGlobalEvent(this, labelEditEvent);
                 }
             }
+            dialog.Dispose();
         }
         private void ConfigureComponent()
         {

@@ -96,6 +96,7 @@ namespace JalroNix {
             this.LANRERIAVisibility = true;
             this.ControlLabel = null;
             this.SupressSendTabKey = false;
+            this.IsNullAllow = true;
             this.ControlUniqueName = "";
             this.DataType = LANRERIADataType.STRING;
             

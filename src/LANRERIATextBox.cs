@@ -195,6 +195,7 @@ namespace JalroNix
             {
                 m_IsPassWordTextBox = value;
                 if (m_IsPassWordTextBox) { PasswordChar = '*'; }
+                else { PasswordChar = '\0'; }
 
             }
         }
@@ -274,7 +275,11 @@ namespace JalroNix
                 {
                     if (LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition.ContainsKey(CurrencyISID))
                     {
-                        m_strSetText = m_strSetText.Replace(LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[CurrencyISID].CurrencyFormatInfo.CurrencyGroupSeparator, "");
+                        //the getter gives the decimal separator as a dot, which a dot group separator must not take
+                        if (LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[CurrencyISID].CurrencyFormatInfo.CurrencyGroupSeparator != ".")
+                        {
+                            m_strSetText = m_strSetText.Replace(LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[CurrencyISID].CurrencyFormatInfo.CurrencyGroupSeparator, "");
+                        }
                     }
                     else
                     {
@@ -426,7 +431,7 @@ namespace JalroNix
             }
             if (InputType == LANRERIATextType.Email)
             {
-                string m_strEmail = "^([_a-z0-9-]+(\\.[_a-z0-9-]+)*@[a-z0-9-]+(\\.[a-z0-9-]+)*(\\.[a-z]{2,4}))$";
+                string m_strEmail = "^([_a-z0-9-]+(\\.[_a-z0-9-]+)*@[a-z0-9-]+(\\.[a-z0-9-]+)*(\\.[a-z]{2,}))$";
                 if (String.IsNullOrWhiteSpace(Text))
                 {
                     e.Cancel = false;

@@ -355,7 +355,7 @@ namespace JalroNix
                 }
 
                 //Nếu ký tự trước là dấu ) hoặc ký tự của biến số trước đó thì không nhập được ký tự số
-                if (charPreviousKey == ')' || chacracterList.Contains(m_ElementList[m_ElementList.Count - 1][0]))
+                if (charPreviousKey == ')' || (m_ElementList.Count > 0 && chacracterList.Contains(m_ElementList[m_ElementList.Count - 1][0])))
                 {
                     e.Handled = true;
                     return string.Empty;
@@ -579,6 +579,7 @@ namespace JalroNix
 
             item.Tag = Key;
             item.ImageKey = Key;
+            item.Name = Key;
 
             m_ListView.Items.Add(item);
         }
@@ -598,7 +599,7 @@ namespace JalroNix
             }
             else
             {
-                m_AllowedValues.Remove(key);
+                m_AllowedValues.Remove(key.ToUpper());
                 m_ListView.Items.RemoveByKey(key);
             }
         }
@@ -628,10 +629,7 @@ namespace JalroNix
                     }
                     i--;
 
-                    if (m_AllowedValues.ContainsKey(newElement))
-                    {
-                        m_ElementList.Add(newElement);
-                    }
+                    m_ElementList.Add(newElement);
                 }
                 else
                 {

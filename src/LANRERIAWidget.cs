@@ -26,6 +26,8 @@ namespace JalroNix
 
         private LANRERIAWidgetBox m_PictureBox;
 
+        private ToolTip m_ToolTip = new ToolTip();
+
         private LANRERIALabel m_ControlLabel = null;
 
         #endregion members
@@ -112,6 +114,7 @@ namespace JalroNix
                 }
                 m_PictureBox.MouseDown -= m_PictureBox_MouseDown;
                 this.MouseDown -= LANRERIAWidget_MouseDown;
+                m_ToolTip.Dispose();
                 this.ContextMenuStrip.Opening -= ContextMenuStrip_Opening;
                 if (m_WidgetContextMenu != null && !m_WidgetContextMenu.IsDisposed)
                 {
@@ -215,13 +218,19 @@ namespace JalroNix
 
         private void LANRERIAWidget_MouseDown(object sender, MouseEventArgs e)
         {
-            m_PictureBox.DoDragDrop(new LANRERIAWidgetDragData(this), DragDropEffects.All);
+            if (e.Button == MouseButtons.Left)
+            {
+                m_PictureBox.DoDragDrop(new LANRERIAWidgetDragData(this), DragDropEffects.All);
+            }
         }
 
         private void m_PictureBox_MouseDown(object sender, MouseEventArgs e)
         {
             //start the dragging of the widget
-            m_PictureBox.DoDragDrop(new LANRERIAWidgetDragData(this), DragDropEffects.All);
+            if (e.Button == MouseButtons.Left)
+            {
+                m_PictureBox.DoDragDrop(new LANRERIAWidgetDragData(this), DragDropEffects.All);
+            }
         }
 
         /// <summary>
@@ -238,10 +247,9 @@ namespace JalroNix
                     LANRERIAImageEnum.LargeLabelIcon);
             }
             m_PictureBox.BackgroundImage = img;
-            ToolTip toolTip = new ToolTip();
             string widgetTooltip = LANRERIAResourceUtility.GetStringValue(LANRERIAMenuMaster.ApplicationMenu.ToString(),
             WidgetText, StringType.Text.ToString());
-            toolTip.SetToolTip(m_PictureBox, widgetTooltip);
+            m_ToolTip.SetToolTip(m_PictureBox, widgetTooltip);
         }
 
         /// <summary>

@@ -65,11 +65,19 @@ namespace JalroNix.Tests
             date.Date = value;
             Assert.Equal("02:30:Pm", ((TextBox)date).Text);
             Assert.Equal(new DateTime(2026, 12, 11, 14, 30, 0), date.Date);
+            date.Date = value.Date.AddMinutes(30);
+            Assert.Equal("12:30:Am", ((TextBox)date).Text);
+            Assert.Equal(new DateTime(2026, 12, 11, 0, 30, 0), date.Date);
             date.DateMaskType = LANRERIADateTimeType.Clk12;
             date.Date = value;
             Assert.Equal("14:30", ((TextBox)date).Text);
             date.Date = LANRERIAConvert.DBMinimumDate;
             Assert.True(date.IsEmptyDate);
+            date.DateMaskType = LANRERIADateTimeType.ddMMyyyy;
+            date.MaskSeperator = LANRERIADateMaskSeperator.FullStopMask;
+            date.Date = value;
+            Assert.Equal("05.11.2026", ((TextBox)date).Text);
+            Assert.Equal(value.Date, date.Date);
         }
 
         [Fact]
@@ -83,11 +91,15 @@ namespace JalroNix.Tests
             Ui.TypeText(date, "05");
             Assert.True(Ui.Validate(date));
             Assert.Equal(new DateTime(2026, 12, 5), date.Date);
-            Assert.Equal(2, changes);
+            Assert.Equal(1, changes);
             Ui.Raise(date, "OnEnter");
             Ui.TypeText(date, "0511");
             Ui.Validate(date);
             Assert.Equal(new DateTime(2026, 11, 5), date.Date);
+            Ui.Raise(date, "OnEnter");
+            Ui.TypeText(date, "31022026");
+            Assert.Equal("Please enter a valid value for .", Ui.MessageOf(() => Assert.False(Ui.Validate(date))));
+            Assert.Equal("31-02-2026", ((TextBox)date).Text);
             form.Dispose();
         }
 

@@ -61,6 +61,16 @@ namespace JalroNix.Tests
             Assert.Equal("RATE", box.Text);
             Ui.Type(box, (char)Keys.Back);
             Assert.Equal(string.Empty, box.Text);
+            box.Text = "rate+Cost*2";
+            box.LoadElement();
+            for (int i = 0; i < 3; i++)
+            {
+                Ui.Type(box, (char)Keys.Back);
+            }
+            Assert.Equal("rate+", box.Text);
+            box = FormulaBox();
+            box.Text = "12";
+            Assert.True(Ui.Type(box, '3'));
         }
 
         [Fact]
@@ -79,6 +89,10 @@ namespace JalroNix.Tests
             Assert.Equal(new System.Drawing.Point(box.Left, box.Bottom), list.Location);
             Ui.Raise(box, "OnLostFocus");
             Assert.False(list.Visible);
+            box.Remove("qty");
+            Assert.Equal(2, list.Items.Count);
+            Ui.Type(box, 'q');
+            Assert.Equal(string.Empty, box.Text);
             form.Dispose();
         }
 
@@ -98,6 +112,7 @@ namespace JalroNix.Tests
             check.Checked = false;
             Assert.Equal(0, check.IntValue());
             LANRERIANumericUpDown number = new LANRERIANumericUpDown();
+            Assert.True(number.IsNullAllow);
             LANRERIAHyperLink link = new LANRERIAHyperLink();
             LANRERIAComboBox combo = new LANRERIAComboBox();
             LANRERIALabel comboLabel = new LANRERIALabel();

@@ -27,6 +27,16 @@ namespace JalroNix.Tests
             Assert.Equal("1234.50", box.Text);
             Assert.Equal(HorizontalAlignment.Right, box.TextAlign);
             box.FindForm().Dispose();
+            System.Globalization.NumberFormatInfo format = new System.Globalization.NumberFormatInfo();
+            format.CurrencyGroupSeparator = ".";
+            format.CurrencyDecimalSeparator = ",";
+            box = Box(LANRERIATextBox.LANRERIATextType.DocCurrency);
+            box.CurrencyISID = Guid.NewGuid();
+            LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[box.CurrencyISID] = new LANRERIACurrencyFormatInfo(format);
+            box.Text = "1234.5";
+            Ui.Raise(box, "OnLeave");
+            Assert.Equal("1.234,50", box.FormattedText);
+            Assert.Equal("1234.50", box.Text);
         }
 
         [Fact]

@@ -91,6 +91,10 @@ namespace LANRERIASoftUtility
             {
                 x = area.Left;
             }
+            if (detailControl.Height < minimumHeight)
+            {
+                detailControl.Height = minimumHeight;
+            }
             int y = baseBounds.Bottom;
             if (y + detailControl.Height > area.Bottom && baseBounds.Top - detailControl.Height >= area.Top)
             {
