@@ -2,6 +2,7 @@ using DevExpress.XtraGrid;
 using LANRERIASoftUtility;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace JalroNix
@@ -242,6 +243,8 @@ namespace JalroNix
                 return;
 
             XmlElement rowTagsNode = (XmlElement)gridControlNode.GetElementsByTagName(GRID_ROW_TAGS)[0];
+            if (rowTagsNode == null)
+                return;
 
             XmlNodeList rowTagNodeList = rowTagsNode.GetElementsByTagName(GRID_ROW_TAG);
 
@@ -263,7 +266,15 @@ namespace JalroNix
 
                 foreach (XmlElement cellTagNode in cellTagNodeList)
                 {
-                    itemRowTag.m_CellTags.Add(cellTagNode.GetElementsByTagName(GRID_KEY)[0].InnerText, cellTagNode.GetElementsByTagName(GRID_CELL_VALUE)[0].InnerText);
+                    Type cellType = Type.GetType(cellTagNode.GetAttribute(GRID_CELL_TAG_OBJECT_TYPE));
+                    string cellValue = cellTagNode.GetElementsByTagName(GRID_CELL_VALUE)[0].InnerText;
+                    itemRowTag.m_CellTags.Add(cellTagNode.GetElementsByTagName(GRID_KEY)[0].InnerText,
+                        cellType == typeof(Guid) ? LANRERIAConvert.ToGuid(cellValue) : Convert.ChangeType(cellValue, cellType, CultureInfo.CurrentCulture));
+                }
+
+                foreach (XmlElement readOnlyCellNode in rowTagNode.GetElementsByTagName(GRID_READONLY_CELL))
+                {
+                    itemRowTag.ReadOnlyCells.Add(readOnlyCellNode.InnerText);
                 }
 
                 if(!dicRowTags.ContainsKey(rowKey))

@@ -342,24 +342,45 @@ namespace JalroNix.Tests
             tag["Qty"] = 3;
             tag["Name"] = "Apples";
             tag["Panel"] = new Panel();
+            Guid item = Guid.NewGuid();
+            DateTime due = new DateTime(2026, 10, 2, 14, 30, 0);
+            tag["Item"] = item;
+            tag["Price"] = 2.5;
+            tag["Done"] = true;
+            tag["Due"] = due;
+            ((List<string>)typeof(LANRERIAGridRowTagItem).GetField("ReadOnlyCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(tag)).Add("Price");
             tags.Add(key, tag);
-            StringWriter text = new StringWriter();
-            using (XmlWriter writer = XmlWriter.Create(text))
+            Func<Dictionary<Guid, LANRERIAGridRowTagItem>, string> toXml = rows =>
             {
-                writer.WriteStartElement("Grid");
-                LANRERIAGridRowTagItem.SerializeGridRowTags(writer, tags);
-                writer.WriteEndElement();
-            }
+                StringWriter text = new StringWriter();
+                using (XmlWriter writer = XmlWriter.Create(text))
+                {
+                    writer.WriteStartElement("Grid");
+                    LANRERIAGridRowTagItem.SerializeGridRowTags(writer, rows);
+                    writer.WriteEndElement();
+                }
+                return text.ToString();
+            };
+            string xml = toXml(tags);
             XmlDocument document = new XmlDocument();
-            document.LoadXml(text.ToString());
+            document.LoadXml(xml);
             Dictionary<Guid, LANRERIAGridRowTagItem> read = new Dictionary<Guid, LANRERIAGridRowTagItem>();
             LANRERIAGridRowTagItem.DeSerializeGridRowTags(document.DocumentElement, read);
             LANRERIAGridRowTagItem back = read[key];
             Assert.True(back.IsPredefined && back.IsEditable && back.IsBold);
             Assert.False(back.IsGroup || back.IsReadOnly);
-            Assert.Equal("3", back["Qty"]);
+            Assert.Equal(3, back["Qty"]);
             Assert.Equal("Apples", back["Name"]);
             Assert.Null(back["Panel"]);
+            Assert.Equal(item, back["Item"]);
+            Assert.Equal(2.5, back["Price"]);
+            Assert.Equal(true, back["Done"]);
+            Assert.Equal(due, back["Due"]);
+            Assert.Equal(xml, toXml(read));
+            document.LoadXml("<Grid />");
+            LANRERIAGridRowTagItem.DeSerializeGridRowTags(document.DocumentElement, read);
+            Assert.Single(read);
         }
 
         private static Bitmap Draw(Control control)
