@@ -577,7 +577,7 @@ namespace JalroNix
                             {
                                 if (LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.BaseCurrencyISID == Guid.Empty)
                                 {
-                                    return;
+                                    break;
                                 }
                                 LANRERIACurrencyFormatInfo tempCurrencyInfo =
                                     LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.BaseCurrencyISID];
@@ -753,13 +753,13 @@ namespace JalroNix
             SetDataSource(dataSet);
             if (MainView == AdvanceBandedGridViewObject)
             {
-                BandedGridViewObject.PopulateColumns(dataSet.Tables[0]);
-                BandedGridViewObject.OptionsView.ColumnAutoWidth = false;
-                BandedGridViewObject.OptionsView.AllowCellMerge = true;
+                AdvanceBandedGridViewObject.PopulateColumns(dataSet.Tables[0]);
+                AdvanceBandedGridViewObject.OptionsView.ColumnAutoWidth = false;
+                AdvanceBandedGridViewObject.OptionsView.AllowCellMerge = true;
             }
             else if (MainView == BandedGridViewObject)
             {
-                AdvanceBandedGridViewObject.PopulateColumns(dataSet.Tables[0]);
+                BandedGridViewObject.PopulateColumns(dataSet.Tables[0]);
             }
             else if (MainView == CardViewObject)
             {
@@ -1258,7 +1258,7 @@ namespace JalroNix
                 return total;
             }
             
-            for (var i = 0; i < bandedView.DataRowCount; i++)
+            for (var i = 0; i < bandedView.RowCount; i++)
             {
                 rowHandle = bandedView.GetVisibleRowHandle(i);
                 if (bandedView.IsGroupRow(rowHandle) && bandedView.GetRowLevel(rowHandle) == 0)
@@ -1324,8 +1324,7 @@ namespace JalroNix
                     LANRERIAReportColumnConfiguration tempConfig = m_dicColumnConfiguration[col.Name];
                     if (String.IsNullOrWhiteSpace(tempConfig.GroupName) || bandedView.Bands[tempConfig.GroupName] == null)
                     {
-                        bandedView.EndUpdate();
-                        return;
+                        continue;
                     }
                     col.OwnerBand = bandedView.Bands[tempConfig.GroupName];
                 }

@@ -145,7 +145,7 @@ namespace JalroNix
                 if (summaryItem.ShowInGroupColumnFooter == null &&
                     string.IsNullOrEmpty(summaryItem.ShowInGroupColumnFooterName))
                 {
-                    this.m_PrintSummaryInfo.Add(summaryItem.FieldName, summaryItem);
+                    this.m_PrintSummaryInfo[summaryItem.FieldName] = summaryItem;
                 }
             }
             base.PrintRows(graph);
@@ -275,7 +275,7 @@ namespace JalroNix
                 if (summaryItem.ShowInGroupColumnFooter == null &&
                     string.IsNullOrEmpty(summaryItem.ShowInGroupColumnFooterName))
                 {
-                    this.m_PrintSummaryInfo.Add(summaryItem.FieldName, summaryItem);
+                    this.m_PrintSummaryInfo[summaryItem.FieldName] = summaryItem;
                 }
             }
             base.PrintRows(graph);

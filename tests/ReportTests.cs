@@ -107,7 +107,13 @@ namespace JalroNix.Tests
             Assert.Equal(new[] { "5", "2", "7", "", "3" }, Texts(view, "Quantity"));
             Assert.Equal(new[] { "$ 500.00Dr.", "$120.00Cr.", "$ 830.50Dr.", "$ 40.00Dr.", "$ 310.00Dr." }, Texts(view, "AmountActual"));
             Assert.Equal(17m, view.Columns["Quantity"].SummaryItem.SummaryValue);
-            Assert.IsType<LANRERIAReportAdvBandedGridView>(Report(LANRERIADataReportViewClientType.BandedView).MainView);
+            Assert.True(Assert.IsType<LANRERIAReportAdvBandedGridView>(Report(LANRERIADataReportViewClientType.BandedView).MainView).OptionsView.AllowCellMerge);
+            Guid baseCurrency = LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.BaseCurrencyISID;
+            LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.BaseCurrencyISID = Guid.Empty;
+            BandedGridView noBase = (BandedGridView)Report().GridView;
+            LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.BaseCurrencyISID = baseCurrency;
+            Assert.Equal(view.VisibleColumns.Select(c => c.FieldName), noBase.VisibleColumns.Select(c => c.FieldName));
+            Assert.True(noBase.OptionsView.ShowBands);
             LANRERIAReportCardView card = Assert.IsType<LANRERIAReportCardView>(Report(LANRERIADataReportViewClientType.CardView).MainView);
             Assert.Equal(5, card.DataRowCount);
             Assert.Contains(Print(card), b => b.Text == "Customer name: Bruno");
@@ -173,6 +179,12 @@ namespace JalroNix.Tests
             Assert.Equal(new[] { "830.5", "1330.5", "1640.5", "-120", "-80" }, Texts(view, "LANRERIARunningBalanceActual"));
             Assert.Null(((BandedGridColumn)view.Columns["Region"]).OwnerBand);
             Assert.Equal("Sale", ((BandedGridColumn)view.Columns["Quantity"]).OwnerBand.Name);
+            view.Columns["Region"].GroupIndex = -1;
+            view.Columns["Customer"].GroupIndex = 0;
+            Assert.Equal(1060.5, view.Columns["AmountActual"].SummaryItem.SummaryValue);
+            view.Columns["Region"].GroupIndex = 1;
+            view.Columns["Region"].GroupIndex = -1;
+            Assert.Equal(5, groupings);
         }
 
         [Fact]
@@ -244,6 +256,15 @@ namespace JalroNix.Tests
             List<StandInTextBrick> groupRow = bricks.Where(b => b.Rect.Y == northRow.Rect.Y).ToList();
             Assert.Contains(groupRow, b => b.Text == "5" && b.HorzAlignment == DevExpress.Utils.HorzAlignment.Far);
             Assert.Contains(groupRow, b => b.Text == "2");
+            foreach (LANRERIADataReportViewClientType viewType in new[] { LANRERIADataReportViewClientType.GridView, LANRERIADataReportViewClientType.BandedView })
+            {
+                LANRERIAReportGridView twice = LANRERIAUserControlUtility.CreateGridviewObjectForReport(viewType);
+                twice.SetFooterDisplay(LANRERIAReportGridView.GroupSummaryDisplayPosition.DisplayInGroupHeader);
+                BandedGridView twiceView = (BandedGridView)Report(viewType, LANRERIABalanceFigure.RelativeToType, null, twice).GridView;
+                twiceView.Columns["Region"].GroupIndex = 0;
+                twiceView.GroupSummary.Add(SummaryItemType.Sum, "Quantity");
+                Assert.Contains(Print(twiceView), b => b.Text == "15");
+            }
             bool handled = false;
             view.CustomDrawGroupRow += (sender, e) => handled = e.Handled;
             Form form = Ui.Show(report);
