@@ -236,7 +236,7 @@ namespace JalroNix
             var vr = e.ViewInfo.ViewRects;
             var er = vr.EmptyRows;
             if (er.IsEmpty) return;
-            var pen = LANRERIADataGridViewPainter.LANRERIADataGridLinePen;
+            var pen = LANRERIADataGridLinePen;
             if (View.OptionsView.ShowVerticalLines == DefaultBoolean.True || View.OptionsView.ShowVerticalLines == DefaultBoolean.Default)
             {
                 foreach (var colInfo in e.ViewInfo.ColumnsInfo)

@@ -266,7 +266,7 @@ namespace JalroNix
 
 
                     LANRERIACurrencyFormatInfo fci = null;
-                    if (Guid.Empty == ColumnDetail.CurrencyISID  || !(LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition.ContainsKey(QuestCurrency)))
+                    if (Guid.Empty == QuestCurrency || !(LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition.ContainsKey(QuestCurrency)))
                         fci = LANRERIACurrencyFormatInfo.DefaultCurrencyFormatInfo();
                     else
                         fci = LANRERIAUserControlDefaultConstants.CurrencyNumberInfo.CurrencyFormatsDefinition[QuestCurrency];
@@ -645,6 +645,9 @@ namespace JalroNix
             get { return m_ColumnDetail; }
             set
             {
+                if (m_ColumnDetail != null && m_ColumnDetail.ButtonClickHandler != null)
+                    ButtonClick -= m_ColumnDetail.ButtonClickHandler;
+                Buttons.Clear();
                 m_ColumnDetail = value;
                 if (value == null)
                     return;
