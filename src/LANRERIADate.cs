@@ -596,7 +596,7 @@ namespace JalroNix
             }
         }
 
-        private DateTime AutoCompleteTime(int hours, int time)
+        private DateTime AutoCompleteTime(int hours, int minutes)
         {
             var dateForTime = LANRERIAUserControlDefaultConstants.SetupVariables.ServerDate;
             #region
@@ -616,7 +616,7 @@ namespace JalroNix
                     break;
             }
             #endregion
-            dateForTime = new DateTime(dateForTime.Year, dateForTime.Month, dateForTime.Day, hours, time, 0);
+            dateForTime = new DateTime(dateForTime.Year, dateForTime.Month, dateForTime.Day, hours, minutes, 0);
             return dateForTime;
         }
 

@@ -435,9 +435,9 @@ namespace JalroNix
                 return;
             }
 
-            int rowHandle = GridView.GetVisibleIndex(iRowHandle);
+            int visibleIndex = GridView.GetVisibleIndex(iRowHandle);
 
-            for (int i = rowHandle; i < GridView.RowCount; i++)
+            for (int i = visibleIndex; i < GridView.RowCount; i++)
             {
                 GridView.GetDataRow(GridView.GetVisibleRowHandle(i))[m_SerialColumnName] = LANRERIAConvert.ToString(i + 1);
             }

@@ -502,8 +502,8 @@ namespace JalroNix
 
                     if (bandedView != null)
                     {
-                        BandedGridColumn tempAView = tempColumn as BandedGridColumn;
-                        tempAView.AutoFillDown = true;
+                        BandedGridColumn bandedColumn = tempColumn as BandedGridColumn;
+                        bandedColumn.AutoFillDown = true;
                         if (!String.IsNullOrWhiteSpace(tempConfig.GroupName))
                         {
                             showBands = !String.IsNullOrWhiteSpace(tempConfig.GroupName);
@@ -521,11 +521,11 @@ namespace JalroNix
                             gridBand.Name = "LANRERIAGridBand" + bandedView.Bands.Count;
                         }
 
-                        String caption1 = tempConfig.GroupCaption.Replace("\\n", "\n");
-                        int lineCount1 = Regex.Matches(caption1, "\n").Count + 1;
+                        String bandCaption = tempConfig.GroupCaption.Replace("\\n", "\n");
+                        int bandLineCount = Regex.Matches(bandCaption, "\n").Count + 1;
                         if (bandedView != null)
                         {
-                            int bandHeaderSuggestedHeight = (bandedView.Appearance.BandPanel.FontHeight + 3) * lineCount1;
+                            int bandHeaderSuggestedHeight = (bandedView.Appearance.BandPanel.FontHeight + 3) * bandLineCount;
                             if (bandedView.ColumnPanelRowHeight < 0 ||
                                 (bandHeaderSuggestedHeight > 0 && m_BandRowHeight < bandHeaderSuggestedHeight))
                             {
@@ -534,8 +534,8 @@ namespace JalroNix
                             bandedView.BandPanelRowHeight = m_BandRowHeight;
                         }
 
-                        gridBand.Caption = caption1;
-                        gridBand.Columns.Add(tempAView);
+                        gridBand.Caption = bandCaption;
+                        gridBand.Columns.Add(bandedColumn);
                         tempConfig.GroupName = gridBand.Name;
                     }
 
@@ -809,12 +809,12 @@ namespace JalroNix
         /// <returns>A delimited list of group column ids</returns>
         public string GetGroupColumns()
         {
-            string strSortColIds = String.Empty;
+            string strGroupColIds = String.Empty;
             foreach (GridColumn col in GridView.GroupedColumns)
             {
-                strSortColIds += col.Name + "|";
+                strGroupColIds += col.Name + "|";
             }
-            return strSortColIds;
+            return strGroupColIds;
         }
 
         /// <summary>
@@ -941,13 +941,13 @@ namespace JalroNix
                 }
             }
 
-            OptionsLayoutBase dop = OptionsLayoutBase.FullLayout;
+            OptionsLayoutBase layoutOptions = OptionsLayoutBase.FullLayout;
 
             if ((MainView == AdvanceBandedGridViewObject || MainView == BandedGridViewObject))
             {
-                dop = new OptionsLayoutGrid { StoreAllOptions = true, StoreAppearance = true, StoreDataSettings = true, StoreVisualOptions = true, Columns = { AddNewColumns = true } };
+                layoutOptions = new OptionsLayoutGrid { StoreAllOptions = true, StoreAppearance = true, StoreDataSettings = true, StoreVisualOptions = true, Columns = { AddNewColumns = true } };
             }
-            MainView.RestoreLayoutFromStream(gridLayoutStream, dop);
+            MainView.RestoreLayoutFromStream(gridLayoutStream, layoutOptions);
             gridLayoutStream.Close();
             foreach (GridColumn col in dicSummmaryInit.Keys)
             {
@@ -1285,15 +1285,15 @@ namespace JalroNix
             {
                 return;
             }
-            object obj1 = bandedView.GetRowCellValue(e.RowHandle1, tempConfig.SummaryDependentColumn);
-            object obj2 = bandedView.GetRowCellValue(e.RowHandle2, tempConfig.SummaryDependentColumn);
-            if (obj1 == null || obj2 == null)
+            object value1 = bandedView.GetRowCellValue(e.RowHandle1, tempConfig.SummaryDependentColumn);
+            object value2 = bandedView.GetRowCellValue(e.RowHandle2, tempConfig.SummaryDependentColumn);
+            if (value1 == null || value2 == null)
             {
                 e.Merge = false;
                 e.Handled = true;
                 return;
             }
-            if (Object.Equals(obj1, obj2))
+            if (Object.Equals(value1, value2))
                 e.Merge = true;
             else
                 e.Merge = false;
