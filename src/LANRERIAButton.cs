@@ -48,7 +48,7 @@ namespace JalroNix
         /// <summary>
         /// This property Override DefaultMargin property from Control.
         /// </summary>
-        protected override System.Windows.Forms.Padding DefaultMargin => new System.Windows.Forms.Padding(1);
+        protected override System.Windows.Forms.Padding DefaultMargin => new System.Windows.Forms.Padding(LANRERIAUserControlDefaultConstants.BUTTON_MARGIN);
         #endregion
 
         #region "CUSTOM PROPERTY"

@@ -33,7 +33,7 @@ namespace JalroNix
                 {
                     ShowCaption = true;
                 }
-                return new System.Windows.Forms.Padding(4);
+                return new System.Windows.Forms.Padding(LANRERIAUserControlDefaultConstants.CONTAINER_PADDING);
             }
         }
 

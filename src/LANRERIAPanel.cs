@@ -28,7 +28,7 @@ namespace JalroNix {
             this.ConfigureComponent();
         }
 
-        protected override Padding DefaultPadding { get { return new Padding(4); } }
+        protected override Padding DefaultPadding { get { return new Padding(LANRERIAUserControlDefaultConstants.CONTAINER_PADDING); } }
 
         protected override Padding DefaultMargin { get { return new Padding(0); } }
 

@@ -29,7 +29,7 @@ namespace JalroNix
         /// </summary>
         protected override Padding DefaultPadding
         {
-            get { return new Padding(4); }
+            get { return new Padding(LANRERIAUserControlDefaultConstants.CONTAINER_PADDING); }
         }
 
         /// <summary>

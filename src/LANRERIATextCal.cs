@@ -175,7 +175,7 @@ namespace JalroNix
         private void LANRERIATextCal_KeyPress(object sender, KeyPressEventArgs e)
         {
             //Backspace
-            if (e.KeyChar == 8)
+            if (e.KeyChar == (char)Keys.Back)
             {
                 if (m_ElementList.Count > 0)
                 {

@@ -270,7 +270,7 @@ namespace JalroNix
 
         private void DialogForm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (this.DialogForm != null && e.KeyChar == (char)27)
+            if (this.DialogForm != null && e.KeyChar == (char)Keys.Escape)
             {
                 this.HideDialog();
                 e.Handled = true;
