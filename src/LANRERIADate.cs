@@ -587,8 +587,7 @@ namespace JalroNix
                     year = LANRERIAUserControlDefaultConstants.SetupVariables.ServerDate.Year;
                 if (year < 1000)
                     year = year + 2000;
-                var vDate = new DateTime(year, month, day, hour, min, 0);
-                this.Date = vDate;
+                this.Date = new DateTime(year, month, day, hour, min, 0);
             }
             catch (Exception ex)
             {

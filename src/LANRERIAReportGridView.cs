@@ -974,8 +974,7 @@ namespace JalroNix
                         {
                             if (!isSSRColumn || bandedView.Columns[key+"Actual"].Visible)
                             {
-                                GridGroupSummaryItem val = dicGrpSummary[key];
-                                bandedView.GroupSummary.Add(val);
+                                bandedView.GroupSummary.Add(dicGrpSummary[key]);
                             }
                         }
                     }

@@ -244,7 +244,7 @@ namespace JalroNix
 
             if (ctrl.ActiveControl != null && ctrl.ActiveControl.GetType().IsSubclassOf(typeof(LANRERIAUserControl)))
             {
-                return GetLANRERIABasicTypeControlInCompositeControl(((LANRERIAUserControl)(object)ctrl.ActiveControl));
+                return GetLANRERIABasicTypeControlInCompositeControl((LANRERIAUserControl)ctrl.ActiveControl);
             }
             else if (ctrl.ActiveControl != null)
             {

@@ -354,7 +354,7 @@ namespace JalroNix
             // 
             // LANRERIAWidget
             // 
-            this.AutoScaleDimensions = new SizeF((float)6.0, (float)13.0);
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Margin = new Padding(0);
             this.Name = "LANRERIAWidget";

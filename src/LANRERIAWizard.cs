@@ -177,7 +177,7 @@ namespace JalroNix
         /// <summary>
         /// sets the default font for the controls.
         /// </summary>
-        public static Font CONTROLFONT = new Font("Segoe UI", (float)8.25);
+        public static Font CONTROLFONT = new Font("Segoe UI", 8.25F);
 
         /// <summary>
         /// sets the background color for a textbox control when it receives the focus
